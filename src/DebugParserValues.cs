@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class DebugParserValues : MonoBehaviour {
+
+    private bool m_bVisible;
+    float m_fPositionX = 15.0f;
+
+    public DebugParserValues() { }
+    
+    public void Start()
+    {
+        GameObject.DontDestroyOnLoad(gameObject);
+    }
+    
+    public void Update() {
+    }
+    
+    /// <summary>
+    /// Draws each parser condition with its value, 20 px apart. The black background texture is
+    /// rebuilt on every GUI call.
+    /// </summary>
+    private void OnGUI()
+    {
+        if (!m_bVisible)
+        {
+            return;
+        }
+
+        float fPositionY = 35.0f;
+
+        // 5000 entries match the 200x25 background texture.
+        Color[] akColors = new Color[5000];
+        for (int i = 0; i < akColors.Length; i++)
+        {
+            akColors[i] = Color.black;
+        }
+
+        Texture2D kBackground = new Texture2D(200, 25);
+        kBackground.SetPixels(akColors);
+        kBackground.Apply();
+
+        GUIStyle kStyle = new GUIStyle();
+        kStyle.normal.background = kBackground;
+        kStyle.normal.textColor = Color.white;
+
+        foreach (string sKey in ParserValues.Conditions.Keys)
+        {
+            Rect kPosition = new Rect(m_fPositionX, fPositionY, 200, 25);
+            GUI.Label(kPosition, sKey + " " + ParserValues.getCondition(sKey), kStyle);
+            fPositionY += 20;
+        }
+    }
+}

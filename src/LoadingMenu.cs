@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Save slots shown six at a time, scrolling through a list indexed by save file number.
+/// </summary>
+public class LoadingMenu : SubMenu
+{
+    private int m_nStartIndex;
+    private int m_nSelectedSlot;
+    private GameManager m_kGameManager;
+    private System.Collections.Generic.List<string> m_asSaveGames = new System.Collections.Generic.List<string>();
+    public LoadingMenu()
+        : base(SubMenu.Frame.Big)
+    {
+        this.initSaveSlots();
+        this.m_kGameManager = Tools.findGameObject<GameManager>("GameManager");
+    }
+
+    private void initSaveSlots()
+    {
+        string text = string.Empty;
+        text = Application.persistentDataPath;
+        text += "/Gold Rush! Anniversary/Saves/";
+        // Every file name must be a plain integer, or Convert.ToInt32 throws.
+        string[] files = System.IO.Directory.GetFiles(string.Empty + text, "*");
+        SaveGame saveGame = new SaveGame();
+        int num = 0;
+        UnityEngine.Debug.Log("Number of Save Files: " + files.Length);
+        string[] array = files;
+        for (int i = 0; i < array.Length; i++)
+        {
+            string value = array[i];
+            string value2 = "/";
+            int num2 = value.LastIndexOf(value2);
+            string text2 = value.Substring(num2 + 1);
+            UnityEngine.Debug.Log("Number_FileName: " + text2);
+            int num3 = System.Convert.ToInt32(text2);
+            if (num3 > num)
+            {
+                num = num3;
+            }
+        }
+        // One entry for each number from 0 up to the highest file number, with gaps shown empty;
+        // e.g. files 0 and 3 give four rows.
+        for (int j = 0; j <= num; j++)
+        {
+            string sFileName = j.ToString();
+            SaveData saveData = null;
+            UnityEngine.Debug.Log("Add Load Games");
+            if (!saveGame.load(sFileName, ref saveData))
+            {
+                UnityEngine.Debug.Log("Add empty Load Game");
+                this.m_asSaveGames.Add(Text.Empty());
+            }
+            else
+            {
+                UnityEngine.Debug.Log("Add Load Game!!! Success");
+                this.m_asSaveGames.Add(saveData.Name + " " + saveData.Date);
+            }
+        }
+    }
+    public override void draw()
+    {
+        base.draw();
+        string[] array = new string[6];
+        // Rows past the end of the list are filled empty.
+        for (int i = this.m_nStartIndex; i < 6 + this.m_nStartIndex; i++)
+        {
+            if (i < this.m_asSaveGames.Count)
+            {
+                array[i - this.m_nStartIndex] = this.m_asSaveGames[i];
+            }
+            else
+            {
+                array[i - this.m_nStartIndex] = Text.Empty();
+            }
+        }
+        this.m_nSelectedSlot = this.drawSlots(array, this.m_nSelectedSlot);
+        if (this.drawPreviousSlotButton())
+        {
+            this.m_nStartIndex = ((this.m_nStartIndex > 0) ? (this.m_nStartIndex - 1) : 0);
+        }
+        if (this.drawNextSlotButton())
+        {
+            // Not capped, so the window can scroll past the list.
+            this.m_nStartIndex++;
+        }
+        if (this.drawRightButton(Text.ButtonCancel(), 450f))
+        {
+            this.m_kMenu.switchMenu(new MainMenu(), true);
+        }
+        // Loading needs the selected absolute index to exist in the list. The slot number is also
+        // the file name.
+        if (this.drawLeftButton(Text.ButtonLoad(), 450f) && this.m_nSelectedSlot + this.m_nStartIndex < this.m_asSaveGames.Count)
+        {
+            if (this.m_kGameManager.load((this.m_nSelectedSlot + this.m_nStartIndex).ToString()))
+            {
+                this.m_kMenu.onEscape();
+                this.m_kMenu.close();
+            }
+            else
+            {
+                UnityEngine.Debug.LogError(Text.CouldntLoad());
+            }
+        }
+    }
+}

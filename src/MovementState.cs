@@ -1,0 +1,10 @@
+/// <summary>
+/// Whether a character is walking or idle, with None as neither.
+/// </summary>
+public enum MovementState
+{
+	Walking,
+	Idle,
+	None
+	
+} // enum MovementState
