@@ -24,7 +24,7 @@ public class CampBibleMan : NPC
 
 		// Once the Bible is owned, the prop is removed and he only relaxes; otherwise he keeps
 		// reading.
-		if (new ItemHandler().hasItem((int)Defines.Items.Types.Bible))
+		if (new ItemHandler().hasItem(Defines.Items.BibleId))
 		{
 		    if (m_kBible != null) 
 		        Destroy(m_kBible);

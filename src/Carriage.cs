@@ -18,7 +18,7 @@ public class Carriage : NPC
 		m_bConversationFromDistance = true;
 
         // The city street uses the faster speed of 16; other scenes use 5.
-        if (Application.loadedLevel == (int)Defines.Scenes.Indices.CityStreet)
+        if (Application.loadedLevel == 76)
             m_kMovement.Speed = 16.0f;
         else
             m_kMovement.Speed = 5.0f;

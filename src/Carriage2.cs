@@ -17,7 +17,7 @@ public class Carriage2 : NPC
 		m_bCanTalk = false;
 		m_bConversationFromDistance = true;
 
-        if (Application.loadedLevel == (int)Defines.Scenes.Indices.CityStreet)
+        if (Application.loadedLevel == 76)
             m_kMovement.Speed = 16.0f;
         else
             m_kMovement.Speed = 5.0f;
@@ -25,7 +25,7 @@ public class Carriage2 : NPC
 		m_kAnimation.initialize(m_kMovement, m_bIsFemale);
 		// Sets the name this scene looks up; die also uses it for its timer and condition key.
 		m_sName = "DrivingMan2";
-		this.name = m_sName;
+		gameObject.name = m_sName;
 
         m_kGameManager.Sound.playSfx("Coach", true, 1.0f);
 	}

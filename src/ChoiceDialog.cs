@@ -82,7 +82,7 @@ public class ChoiceDialog : MonoBehaviour
         m_bIsVisible = true;
         m_kCaptionBar.ChoiceDialogVisible = true;
 
-		Tools.findGameObject<Mouse>("Mouse").setCursor(Cursors.LOOK);
+		Tools.findGameObject<Mouse>("Mouse").setCursor(Defines.Mouse.ShineCursor);
 		// Blocks world interaction until a choice is handled.
 		GameData.preventInteraction(true);
     }

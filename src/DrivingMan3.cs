@@ -29,7 +29,7 @@ public class DrivingMan3 : NPC
         // Looks one unit to the left of its own position, i.e. faces left.
         lookAtPosition(new Vector3(m_kTransform.position.x - 1, m_kTransform.position.y, m_kTransform.position.z));
 
-        m_kAnimation.start("Standing");
+        m_kAnimation.start("Standing", true);
     }
 
     protected override void FixedUpdate()
@@ -54,7 +54,7 @@ public class DrivingMan3 : NPC
         m_kAnimation.startWalkingAnimation();
         
         yield return StartCoroutine(m_kMovement.moveToHd(m_kFrontOfLiveryPoint));
-        m_kAnimation.start("Standing");
+        m_kAnimation.start("Standing", true);
         
         // Set only after the walk finishes, so dialogue relying on it sees the carriage already in
         // place.

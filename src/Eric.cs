@@ -36,7 +36,7 @@ public class Eric : NPC
 		if(!ParserValues.getCondition("Storm"))
 		{
 			m_kAnimation.MeshNode.animation.Play("LeanOverRailing");
-			m_kAnimation.start("LeanOverRailing");
+			m_kAnimation.start("LeanOverRailing", true);
 			m_kAnimation.initialize("LeanOverRailing","","Talking","BreathA");
 	    }
 		else

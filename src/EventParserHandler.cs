@@ -21,7 +21,7 @@ public class EventParserHandler : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		if (m_kGameManager.Gamestate == GameState.Gameplay)
+		if (m_kGameManager.Gamestate == GameState.Running)
 		{
 			parse();
 		}

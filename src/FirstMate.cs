@@ -23,7 +23,7 @@ public class FirstMate : NPC
         Tools.lookRight(m_kTransform);
 		m_kDynamicObjects.updateScale();		
 		m_kAnimation.MeshNode.animation.Play("ControlShip2");
-		m_kAnimation.start("ControlShip2");
+		m_kAnimation.start("ControlShip2", true);
 		m_kAnimation.initialize("ControlShip2","","Talking","BreathA");
 
 		// Small depth offset for drawing order against the ship.

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Defines;
 
 public class GameManager: MonoBehaviour 
 {   
@@ -141,7 +140,7 @@ public class GameManager: MonoBehaviour
 
             // Either walks to a fixed point set for this entry colour or into the nearest
             // on-screen position; interaction is blocked until he arrives.
-            if (m_kScene.isWalkingToFixedPosition(kSpawnColor, out kSpawnHdPosition))
+            if (m_kScene.isWalkingToFixedPosition(kSpawnColor, ref kSpawnHdPosition))
             {
                 Debug.Log("WALK INTO SCENE");
                 
@@ -303,7 +302,7 @@ public class GameManager: MonoBehaviour
             SaveGame kLoadedSaveGame = new SaveGame();
             SaveData kData = new SaveData();
             
-            if(kLoadedSaveGame.load(kSaveName, out kData))
+            if(kLoadedSaveGame.load(kSaveName, ref kData))
             {
                 GameData.WestJerrod = kData.WestJerrod;
             }
@@ -887,7 +886,7 @@ public class GameManager: MonoBehaviour
         SaveGame kGame = new SaveGame();
         
         SaveData kData = null;
-        if(kGame.load(sName, out kData))
+        if(kGame.load(sName, ref kData))
         {
             GameData.LoadedGame = true;
             PlayerPrefs.SetString("SaveGame", sName);
@@ -912,7 +911,7 @@ public class GameManager: MonoBehaviour
             SaveGame kLoadedSaveGame = new SaveGame();
             SaveData kData = new SaveData();
 
-            if(kLoadedSaveGame.load(kSaveName, out kData))
+            if(kLoadedSaveGame.load(kSaveName, ref kData))
             {            
                 m_kJerrod.setPosition(kData.position());
                 

@@ -5,7 +5,7 @@ public class HorseInLivery : Horse
     protected override void Awake()
     {
         base.Awake();    
-		m_kAnimation.start("Horse_Stand");
+		m_kAnimation.start("Horse_Stand", true);
     }
 
     protected override void FixedUpdate()
@@ -33,6 +33,6 @@ public class HorseInLivery : Horse
     
     public void resumeStand()
     {
-        m_kAnimation.start("Horse_Stand");
+        m_kAnimation.start("Horse_Stand", true);
     }
 }

@@ -306,7 +306,7 @@ public class Inventory : MonoBehaviour
 			m_kGameManager.PauseState = PauseState.Menu;
 			m_kGameManager.pause();
 			m_kGameManager.Menu.show();
-            Tools.findGameObject<Mouse>("Mouse").setCursor((uint)Cursors.Arrow);
+            Tools.findGameObject<Mouse>("Mouse").setCursor(Defines.Mouse.NormalCursor);
         }
 
 
@@ -357,7 +357,7 @@ public class Inventory : MonoBehaviour
 						{
 							// Money quantities get a dollar sign; other countable items show the
 							// bare count.
-							if (m_akItems[i].id() == (int)global::Items.Money)
+							if (m_akItems[i].id() == Defines.Items.MoneyID)
 							{
 								GUI.Label(kItemSlotRectangle, "$" + m_akItems[i].getQuantity().ToString());
 							}

@@ -65,7 +65,7 @@ public class Item
             ItemHandler kItemHandler = new ItemHandler();
             kItemHandler.dropItem(m_nID);
         }
-        else if (m_nID >= (int)Items.PistolBullets && m_nID <= (int)Items.HornBullets)
+        else if (m_nID >= Defines.Items.MatchesId && m_nID <= (int)Items.HornBullets)
         {
             m_nID++;
             ParserValues.addCityCondition("Matches" + m_nQuantity);

@@ -83,15 +83,15 @@ public class ItemHandler
         GameManager kGameManager = Tools.findGameObject<GameManager>("GameManager");
         // Using the letter first opens it, then removes the stamp, checked through parser item
         // names.
-        if (nId == (int)Items.PatrickLetter && !ParserValues.Items.Contains(Defines.Items.Names[(int)Items.PatrickLetterOperened]))
+        if (nId == Defines.Items.EnvelopeId && !ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.LetterId]))
         {
             kGameManager.ParserInput.parse("open envelope");
         }
-        else if (nId == (int)Items.PatrickLetter && !ParserValues.Items.Contains(Defines.Items.Names[(int)Items.PatrickLetterStampRemoved]))
+        else if (nId == Defines.Items.EnvelopeId && !ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.FlakeId]))
         {
             kGameManager.ParserInput.parse("remove stamp");
         }
-        else if (nId == (int)Items.Bible)
+        else if (nId == Defines.Items.BibleId)
         {
 			// False keeps the inspector open, since reading the book takes over the same view.
 			kGameManager.City.startEvent("ReadBible");

@@ -124,7 +124,7 @@ public class ItemInspector : MonoBehaviour
         {
             m_kGameManager.Sound.playVoice(Defines.Items.VoicesPaths[kItem.id()]);
         }
-        else if (kItem.id() == (int)Items.PatrickLetterOperened)
+        else if (kItem.id() == Defines.Items.LetterId)
         {
             m_kGameManager.MessageHandler.addText(Text.Items.GetLetterText());
         }
@@ -135,11 +135,11 @@ public class ItemInspector : MonoBehaviour
         // Points for each id are given only once, keyed by the id as a string.
         if (!GameData.AddedPointsIds.Contains((nId).ToString()))
         {
-            if (nId == (int)Items.PatrickLetterOperened)
+            if (nId == Defines.Items.LetterId)
             {
                 GameData.addPoints(5);
             }
-            else if (nId == (int)Items.PatrickLetterStampRemoved)
+            else if (nId == Defines.Items.FlakeId)
             {
                 GameData.addPoints(1);
             }

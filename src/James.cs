@@ -29,14 +29,14 @@ public class James : NPC
 		// sound.
 		if (ParserValues.getCondition("HoleVisible"))
 		{
-			m_kAnimation.start("BreathA");
+			m_kAnimation.start("BreathA", true);
 			m_kAnimation.MeshNode.animation.Play("BreathA");
 			Tools.lookAtPosition(m_kTransform, Calculator.HdPixelToUnity(new Vector2(800f, 550f)));	
 		}
 		else
 		{
 			Tools.lookLeft(m_kTransform);
-			m_kAnimation.start("PickForGold");
+			m_kAnimation.start("PickForGold", true);
 			m_kAnimation.MeshNode.animation.Play("PickForGold");
 			
 			// Started by name so StopCoroutine("pickSound") can stop it.
@@ -78,7 +78,7 @@ public class James : NPC
 	{		
 		yield return StartCoroutine(m_kMovement.moveToHd(m_kSpawnpoint));
 		yield return StartCoroutine(m_kMovement.startLookAt(m_kTransform.position + Vector3.left));
-		m_kAnimation.start("PickForGold");
+		m_kAnimation.start("PickForGold", true);
 		
 		
 		StartCoroutine("pickSound");	

@@ -30,7 +30,7 @@ public class JungleBibleMan : NPC
 		m_kAnimation.initialize(m_kMovement, m_bIsFemale, "BibleMan_Relaxing","BibleMan_Relaxing"); 
         
         // The first initialize is replaced by one of these, depending on the item.
-        if (new ItemHandler().hasItem((int)ITEMS.BIBLE))
+        if (new ItemHandler().hasItem(Defines.Items.BibleId))
         {
             if (m_kBible != null)
                 Destroy(m_kBible);
@@ -44,14 +44,14 @@ public class JungleBibleMan : NPC
 		m_sSittingListenAnimation = "BibleMan_Relaxing";
 		m_sSittingSpeakAnimation = "BibleMan_Speaking";
         
-        if (new ItemHandler().hasItem((int)ITEMS.BIBLE))
+        if (new ItemHandler().hasItem(Defines.Items.BibleId))
         {
-            m_kAnimation.start("BibleMan_Relaxing");
+            m_kAnimation.start("BibleMan_Relaxing", true);
             m_kAnimation.MeshNode.animation.Play("BibleMan_Relaxing");
         }
         else
         {
-            m_kAnimation.start("BibleMan_Reading");
+            m_kAnimation.start("BibleMan_Reading", true);
             m_kAnimation.MeshNode.animation.Play("BibleMan_Reading");
         }
 	}
@@ -72,7 +72,7 @@ public class JungleBibleMan : NPC
     public IEnumerator relax()
     {    
         yield return new WaitForSeconds(1.25f);
-        m_kAnimation.start("BibleMan_Relaxing");        
+        m_kAnimation.start("BibleMan_Relaxing", true);        
     }
 
 

@@ -194,7 +194,7 @@ public class Movement : MonoBehaviour
 	protected virtual IEnumerator waitIfMovementStopped()
 	{
 		// A message pause lets movement go on even outside INGAME.
-		while ((m_kGameManager.Gamestate != GameState.INGAME && m_kGameManager.PauseState != PauseState.Message) || m_bPaused)
+		while ((m_kGameManager.Gamestate != GameState.Running && m_kGameManager.PauseState != PauseState.Message) || m_bPaused)
 		{
 			yield return new WaitForFixedUpdate();
 		}

@@ -229,7 +229,7 @@ public class MovementAnimal : MovementCharacter {
 	protected override IEnumerator waitIfMovementStopped() {
 		// && binds tighter than ||: it waits outside gameplay unless a message is pausing, and
 		// also while paused or talking.
-		while(m_kGameManager.Gamestate != Gamestate.Gameplay && m_kGameManager.PauseState != PauseState.Message || m_bPaused || m_kCharacter.IsTalking) {
+		while(m_kGameManager.Gamestate != GameState.Running && m_kGameManager.PauseState != PauseState.Message || m_bPaused || m_kCharacter.IsTalking) {
 			m_eMovementState = MovementState.Idle;
             yield return new WaitForFixedUpdate();
         }

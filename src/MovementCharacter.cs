@@ -237,7 +237,7 @@ public class MovementCharacter : Movement
 		{
 			// Holds the state at Idle while the game is outside its main state or movement is
 			// paused.
-			while(m_kGameManager.Gamestate != Gamestate.Main || m_bPaused)
+			while(m_kGameManager.Gamestate != GameState.Running || m_bPaused)
 			{
 				m_eMovementState = MovementState.Idle;
 				yield return new WaitForFixedUpdate();

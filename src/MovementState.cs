@@ -5,6 +5,7 @@ public enum MovementState
 {
 	Walking,
 	Idle,
-	None
+	None,
+	Stop
 	
 } // enum MovementState

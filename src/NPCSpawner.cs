@@ -8,6 +8,24 @@ public class NPCSpawner : MonoBehaviour
 	public GameObject[] m_akNPCPrefabs;
 	
 	/// <summary>
+	/// Keys of characters that register themselves: LeonardBHuge takes 4, the key Scene3 reads; the
+	/// others lie above every spawner range and every literal key (0 to 6).
+	/// </summary>
+	public enum NPCTypes
+	{
+		LeonardBHuge = 4,
+		Louise = 20,
+		MachineMan = 21,
+		ManAtTable = 22,
+		ManFloor = 23,
+		Man11 = 24,
+		ManInCamp2 = 25,
+		ManInCamp3 = 26,
+		ManSittingOnLog = 27,
+		Miner = 28
+	}
+	
+	/// <summary>
 	/// Keyed by prefab index, so at most one live character per prefab; the natives use fixed keys
 	/// 0 to 3.
 	/// </summary>

@@ -32,7 +32,7 @@ public class OptionsMenu : SubMenu
 		m_nSelectedControl = 1;
 		
 		//initialize languageList 
-		List<string> langauges = Text.LanguageOptions();
+		List<string> langauges = new List<string>(Text.LanguageOptions());
 		foreach(string lang in langauges)
 		{
 			m_akLanguageTexts.Add(new GUIContent(lang));
@@ -49,21 +49,21 @@ public class OptionsMenu : SubMenu
 		m_akLanguageTexts.Clear();
 		
 		//initialize qualityList
-		List<string> qualities = Text.QualityOptions();
+		List<string> qualities = new List<string>(Text.QualityOptions());
 		foreach(string quality in qualities)
 		{
 			m_akQualityTexts.Add(new GUIContent(quality));
 		}
 		
 		//initialize controlList
-		List<string> controls = Text.ControlOptions();
+		List<string> controls = new List<string>(Text.ControlOptions());
 		foreach(string control in controls)
 		{
 			m_akControlTexts.Add(new GUIContent(control));
 		}
 		
 		//initialize languageList 
-		List<string> langauges = Text.LanguageOptions();
+		List<string> langauges = new List<string>(Text.LanguageOptions());
 		foreach(string lang in langauges)
 		{
 			m_akLanguageTexts.Add(new GUIContent(lang));

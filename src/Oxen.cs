@@ -13,13 +13,13 @@ public class Oxen : Animal
 
     m_kMovement.Speed = 12.0f;
     // Enable the animations    
-    m_kAnimation.initialize("OxIdle", "OxWalk");
+    m_kAnimation.initialize("OxIdle", "OxWalk", "", "");
     // Level 120 keeps the default walk animation speed.
     if(Application.loadedLevel != 120)
     {  
       m_kAnimation.speedFor(2.0f, "OxWalk");
     }
-    m_kDynamicObjects.changeSize();
+    m_kDynamicObjects.changeSize(1f, 1f);
     m_kMovement.RotationSpeed = 0.002f;
   }
 

@@ -8,7 +8,7 @@ public class Pig : Animal
 
     // The spawn point comes from the Animal base.
     m_kTransform.position = Calculator.HdPixelToUnity(m_kSpawnpoint);
-    m_kDynamicObjects.offsetZ();
+    m_kDynamicObjects.offsetZ(0.0f);
   }
 
   protected override void FixedUpdate()

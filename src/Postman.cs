@@ -153,7 +153,7 @@ public class Postman : NPC
     // Check if the letter is on the desk
     if(ParserValues.getCondition("LetterArrived") && !ParserValues.getCondition("LetterOnTable") && !ParserValues.Items.Contains(Defines.Items.Names[8]))
     {     
-      m_kAnimation.start("TakeStand");
+      m_kAnimation.start("TakeStand", false);
 
       yield return new WaitForSeconds(1.2f);
 

@@ -60,7 +60,7 @@ public class Scene113 : Map
 			change();
 			ParserValues.addCityCondition("AfterScene113");
 			m_kGameManager.changeJerrod();
-			Application.LoadLevel((int)GameData.City.Values.Viewer);
+			Application.LoadLevel(76);
 		}
 	}
 
@@ -105,7 +105,7 @@ public class Scene113 : Map
 					"SnowstormWalk",
 					"Talking",
 					"SnowstormIdle");
-				StartCoroutine(changeScene(GameData.City.Scene.MantleTrail));
+				StartCoroutine(changeScene(120));
 			}
 			else if (m_unShownMessages == 5) {
 				// The flag stops the score message from being added again if ResumeLine1 arrives

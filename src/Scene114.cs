@@ -21,7 +21,7 @@ public class Scene114 : Scene
 		base.Awake();
 
 		m_kJerrod = m_kGameManager.Jerrod;
-		m_kGameManager.Sound.playMusic("Camp Ambience", 0.45f);
+		m_kGameManager.Sound.playMusic("Camp Ambience", 0.45f, true);
 
 		if (ParserValues.getCondition("AfterScene60")) {
 			ParserValues.removeCityCondition("AfterScene60");
@@ -156,7 +156,7 @@ public class Scene114 : Scene
 			ParserValues.removeCityCondition("GaveMoney");
 			ParserValues.addCityCondition("AfterScene114");
 			m_kGameManager.City.stopTimings();
-			StartCoroutine(changeScene(GameData.City.Scene.TownSquare));
+			StartCoroutine(changeScene(60));
 		}
 		else if (sEvent == "AskForMoney") {
 			ParserValues.addCityCondition("BuddyAskedForMoney");
@@ -177,7 +177,7 @@ public class Scene114 : Scene
     public override void useItemWith(string sItem, string sObject)
     {
 		// The item name is compared in lower case to match the parser's input.
-		if (sItem == Defines.Items.Names[(uint)Items.BarMoneyBag].ToLower() && sObject == "CaptainBuddy") {
+		if (sItem == Defines.Items.Names[Defines.Items.MoneyID].ToLower() && sObject == "CaptainBuddy") {
 			if (Defines.CaptainBuddy.GiveMoneyRect.Contains(m_kJerrod.getHdPosition())) {
 				m_kGameManager.ParserInput.parse("contribute money");
 			}

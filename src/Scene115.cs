@@ -17,7 +17,7 @@ public class Scene115 : Scene
 		base.Awake();
 
 		m_kJerrod = m_kGameManager.Jerrod;
-		m_kGameManager.Sound.playMusic("Camp Ambience", 0.45f);
+		m_kGameManager.Sound.playMusic("Camp Ambience", 0.45f, true);
 		m_kGameManager.Sound.playSfx("CampFire", true, 0.2f);
 	}
 
@@ -49,7 +49,7 @@ public class Scene115 : Scene
 		ItemHandler kItemHandler = new ItemHandler();
 		// The book is added to the inventory before any animation, so it is kept even if the giver
 		// is missing.
-		kItemHandler.addItem((uint)Items.Bible);
+		kItemHandler.addItem(Defines.Items.BibleId);
 		StartCoroutine(m_kJerrod.Movement.lookAtPosition(m_kBibleMan.getPosition()));
 
 		if (m_kBibleMan != null) {

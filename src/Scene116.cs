@@ -14,7 +14,7 @@ public class Scene116 : Scene
 		base.Awake();
 
 		m_kGameManager.Sound.playMusic("Wind", 0.1f, true);
-		m_kGameManager.Sound.playMusic("Camp Ambience", 0.45f);
+		m_kGameManager.Sound.playMusic("Camp Ambience", 0.45f, true);
 
 		StartCoroutine(muleSnuffle());
 	}
@@ -51,7 +51,7 @@ public class Scene116 : Scene
 
 		int nIndex = 0;
 		foreach (int nId in m_akQueueNpcs.Keys) {
-			NPC kNpc = m_kNPCSpawner.spawnWithPosition<NPC>(nId, m_akQueueNpcs[nId], m_afQueueTargetPositions[nIndex], m_anQueueSpawnIndexes[nIndex]);
+			m_kNPCSpawner.spawnWithPosition<NPC>(nId, m_akQueueNpcs[nId], m_afQueueTargetPositions[nIndex], m_anQueueSpawnIndexes[nIndex]);
 			m_kNpcTimer.stop();
 			++nIndex;
 		}

@@ -28,7 +28,7 @@ public class Scene117 : Scene
 		base.Awake();
 
 		placeGrass(true, false);
-		m_kGameManager.Sound.playMusic("Camp Ambience", 0.45f);
+		m_kGameManager.Sound.playMusic("Camp Ambience", 0.45f, true);
 	}
 
     protected override void Update()
@@ -129,7 +129,7 @@ public class Scene117 : Scene
 
 		int nIndex = 0;
 		foreach (int nId in m_akQueueNpcs.Keys) {
-			NPC kNpc = m_kNPCSpawner.spawnWithPosition<NPC>(nId, m_akQueueNpcs[nId], m_afQueueTargetPositions[nIndex], m_anQueueSpawnIndexes[nIndex]);
+			m_kNPCSpawner.spawnWithPosition<NPC>(nId, m_akQueueNpcs[nId], m_afQueueTargetPositions[nIndex], m_anQueueSpawnIndexes[nIndex]);
 			m_kNpcTimer.stop();
 			++nIndex;
 		}

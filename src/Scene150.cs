@@ -36,7 +36,7 @@ public class Scene150 : Scene
             // The ladder pauses while the drop message shows and resumes once it closes.
             StartCoroutine(pauseLadder());
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.dropItem(Defines.ItemName.Pick);
+            kItemHandler.dropItem(Defines.Items.PickId);
             // A city condition makes the pick reappear on the ground in scene 148.
             ParserValues.addCityCondition("PickIn148");
         }

@@ -28,7 +28,7 @@ public class Scene156 : MineScene
                                                 false);        
         
         // Once the pick is owned its layer is removed and it is no longer offered for use.
-        if(ParserValues.Items.Contains(Defines.Items.Names[(int)Defines.Items.Types.Pick]))
+        if(ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.PickId]))
         {
             destroyLayer("pick");
         }
@@ -91,7 +91,7 @@ public class Scene156 : MineScene
             // takePick, matching the pickup animation.
             m_kJerrod.Animation.start("TakeGround", false);              
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem((int)Defines.Items.Types.Pick, 1);
+            kItemHandler.addItem(Defines.Items.PickId, 1);
             StartCoroutine(takePick());
         }
     }

@@ -32,7 +32,7 @@ public class Scene162 : MineScene
 		
 		m_kJames = Tools.findGameObject<James>("James");
 		
-		ItemHandler kTorchlight = Tools.findGameObject<Torchlight>("JerrodOld");
+		Torchlight kTorchlight = Tools.findGameObject<Torchlight>("JerrodOld");
 		if (kTorchlight!=null)
 			Destroy(kTorchlight);
 		
@@ -118,8 +118,8 @@ public class Scene162 : MineScene
 		
 		m_kGameManager.Sound.playMusic("22. Reunion with Brother", 0.4f, false);
 
-		qq.Animation.start(Animations.Person.Hug, false);
-		m_kJames.Animation.start(Animations.Person.Hug, false);
+		qq.Animation.start("Hug", false);
+		m_kJames.Animation.start("Hug", false);
 		
 		yield return new WaitForSeconds(5.5f);
 		
@@ -139,7 +139,7 @@ public class Scene162 : MineScene
 	
     public override void useItemWith(string sItem, string sObject)
     {
-		if (sItem == Defines.Items.Names[(int)Defines.Items.Type.Torchlight])
+		if (sItem == Defines.Items.Names[Defines.Items.PickId])
 		{
 			if (sObject == "wall" || 
 			    sObject == "wall2" ||
@@ -304,7 +304,7 @@ public class Scene162 : MineScene
 		
 		yield return StartCoroutine(qq.Movement.startLookAt(qq.getPosition() + Vector3.forward));
 
-		qq.Animation.start(Animations.Person.PickForGold, true);				
+		qq.Animation.start(Defines.Animations.Pick, true);				
 		qq.pick(true);
 		
 		yield return StartCoroutine(pickSound());

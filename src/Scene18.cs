@@ -59,7 +59,7 @@ public class Scene18 : Scene
 	
 	public override void useItemWith(string sItem, string sObject)
 	{
-		if(sItem == Defines.Items.Names[(int)Defines.Items.Type.Bouquet] && sObject.Contains("gravestone"))
+		if(sItem == Defines.Items.Names[Defines.Items.FlowersId] && sObject.Contains("gravestone"))
 			m_kGameManager.ParserInput.parse("contribute bouquet");
 	}
 }

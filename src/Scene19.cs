@@ -80,7 +80,7 @@ public class Scene19 : Scene
     {
         // The parents' gravestones are checked first and return early, so they never fall through
         // to the generic bouquet text below.
-        if (sItem == Defines.Items.Names[(int)ItemList.Flowers])
+        if (sItem == Defines.Items.Names[Defines.Items.FlowersId])
         {
             // Das Grab soll den Namen der Eltern tragen.
             if (sObject == "gravestone1" || sObject == "gravestone30")
@@ -92,7 +92,7 @@ public class Scene19 : Scene
 
         // Any object whose name contains "gravestone" counts, including the two parents' stones,
         // which are caught above.
-        if (sItem == Defines.Items.Names[(int)ItemList.Flowers] && sObject.Contains("gravestone"))
+        if (sItem == Defines.Items.Names[Defines.Items.FlowersId] && sObject.Contains("gravestone"))
         {
             m_kGameManager.ParserInput.parse("contribute bouquet");
         }
@@ -104,7 +104,7 @@ public class Scene19 : Scene
         {
             // The item leaves the inventory and the condition is stored before the coroutine runs,
             // so the state holds even if the scene changes during the animation.
-            m_kGameManager.Inventory.dropItem((int)ItemList.Flowers);
+            m_kGameManager.Inventory.dropItem(Defines.Items.FlowersId);
             ParserValues.addCityCondition("FlowersAtGrave");
             // Die Blumen werden in Unitycoordinaten umgerechnet und in die Szene eingefügt.
             StartCoroutine(dropFlowers());

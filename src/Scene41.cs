@@ -10,7 +10,7 @@ public class Scene41 : Map {
 		base.Awake();
 		
 		GameData.cutScene(true);
-		m_kGameManager.Sound.playMusic("7. Leaving on the Ship - long and looped", 0.08f);
+		m_kGameManager.Sound.playMusic("7. Leaving on the Ship - long and looped", 0.08f, true);
 		
 		m_akLines[0].renderer.enabled = true;
 		m_akLines[0].resume();

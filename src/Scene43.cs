@@ -81,7 +81,7 @@ public class Scene43 : Scene
 
         // Scraps stay clickable only until they are in the inventory; after that the desk hint is
         // hidden so the item does not reappear on re-entry.
-        if (false == ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.ShipScraps]))
+        if (false == ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.ScrapId]))
         {
             m_akUseObjects.Add(m_kScrap);
         }
@@ -93,13 +93,13 @@ public class Scene43 : Scene
         // layer is removed in every after-storm visit.
         if (true == ParserValues.getCondition("AfterStorm"))
         {
-            if (true == ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.ShipCrook]))
+            if (true == ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StickId]))
             {
                 destroyLayer("stick");
             }
             destroyLayer("shovel");
 
-            if (false == ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.ShipCrook]))
+            if (false == ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StickId]))
             {
                 m_akUseObjects.Add(m_kStick);
             }
@@ -155,7 +155,7 @@ public class Scene43 : Scene
             ParserValues.addCityCondition(ParserValues.AfterBurningCoal);
             ParserValues.removeCityCondition(ParserValues.BurningCoal);
             Timings.BurningCoalTimer.stop();
-            StartCoroutine(changeScene((int)Defines.Scenes.Scene39));
+            StartCoroutine(changeScene(39));
         }
 
         // The ladder reports completion through a flag that this loop clears, so the pending
@@ -179,15 +179,15 @@ public class Scene43 : Scene
             // then a walk to the stored click, then the queued NPC.
             if (true == m_bTakeScrap)
             {
-                m_kGameManager.ParserInput.parse( HyperTextTags.Commands.ActionAcquire + " scrap");
+                m_kGameManager.ParserInput.parse( "acquire scrap");
             }
             else if (true == m_bTakeStick)
             {
-                m_kGameManager.ParserInput.parse( HyperTextTags.Commands.ActionAcquire + " stick");
+                m_kGameManager.ParserInput.parse( "acquire stick");
             }
             else if (true == m_bTakeHam)
             {
-                m_kGameManager.ParserInput.parse(HyperTextTags.Commands.ActionAcquire + " meat");
+                m_kGameManager.ParserInput.parse("acquire meat");
             }
             else if (true == m_bMoveAfterLadder)
             {
@@ -611,7 +611,7 @@ public class Scene43 : Scene
             {
                 // The pig is redirected to the "ham" acquire command, which comes back through
                 // use("ham").
-                m_kGameManager.ParserInput.parse(HyperTextTags.Commands.ActionAcquire + " ham");
+                m_kGameManager.ParserInput.parse("acquire ham");
             }
         }
     }
@@ -626,7 +626,7 @@ public class Scene43 : Scene
         else if (Floor.Middle == m_eFloor)
         {
             m_bTakeHam = false;
-            m_kGameManager.ParserInput.parse(HyperTextTags.Commands.ActionAcquire + " meat");
+            m_kGameManager.ParserInput.parse("acquire meat");
         }
         else
         {
@@ -652,7 +652,7 @@ public class Scene43 : Scene
         else
         {
             m_bTakeScrap = false;
-            m_kGameManager.ParserInput.parse(HyperTextTags.Commands.ActionAcquire + " scraps");
+            m_kGameManager.ParserInput.parse("acquire scraps");
         }
     }
 
@@ -672,7 +672,7 @@ public class Scene43 : Scene
         else
         {
             m_bTakeStick = false;
-            m_kGameManager.ParserInput.parse(HyperTextTags.Commands.ActionAcquire + " stick");
+            m_kGameManager.ParserInput.parse("acquire stick");
         }
     }
 
@@ -752,18 +752,18 @@ public class Scene43 : Scene
         }
         else if (sEvent == "TakeStick")
         {
-            new ItemHandler().addItem( Defines.Items.ShipCrook, 1);
+            new ItemHandler().addItem( Defines.Items.StickId, 1);
             StartCoroutine(animateTakeStick());
         }
         else if (sEvent == "TakeMeat")
         {
-            new ItemHandler().addItem( Defines.Items.ShipMeat, 1);
+            new ItemHandler().addItem( Defines.Items.HamId, 1);
             m_kJerrod.Movement.lookAtPosition(m_kJerrod.getPosition() + Vector3.forward);
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeStand"));
         }
         else if (sEvent == "TakeScraps")
         {
-            new ItemHandler().addItem(Defines.Items.ShipScraps, 1);
+            new ItemHandler().addItem(Defines.Items.ScrapId, 1);
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeGround"));
             m_kScrap.IsActive = false;
             Tools.findGameObject<ItemHint>("Scraps_Desk").IsVisible = false;
@@ -856,16 +856,16 @@ public class Scene43 : Scene
 
         // All three ship items are needed; with them the storm ends, the fifth map and after-storm
         // conditions are set, and the scene changes to Scene38.
-        if (true == ParserValues.Items.Contains(Tools.ItemName(Defines.Items.ShipScraps))
-            && true == ParserValues.Items.Contains(Tools.ItemName(Defines.Items.ShipChain))
-            && true == ParserValues.Items.Contains(Tools.ItemName(Defines.Items.ShipSail)))
+        if (true == ParserValues.Items.Contains(Tools.ItemName(Defines.Items.ScrapId))
+            && true == ParserValues.Items.Contains(Tools.ItemName(Defines.Items.StringId))
+            && true == ParserValues.Items.Contains(Tools.ItemName(Defines.Items.ClipId)))
         {
             ParserValues.addCityCondition(ParserValues.FifthsMap);
             ParserValues.addCityCondition(ParserValues.AfterStorm);
 
             ParserValues.removeCityCondition(ParserValues.Storm);
 
-            StartCoroutine(changeScene((int)Defines.Scenes.Scene38));
+            StartCoroutine(changeScene(38));
         }
     }
     #endregion

@@ -54,7 +54,7 @@ public class Scene5 : Scene
 	
 	protected override void Update () 
     {
-        if (m_kGameManager.Gamestate != Gamestate.Active)
+        if (m_kGameManager.Gamestate != GameState.Running)
         {
             return;
         }

@@ -107,7 +107,7 @@ public class Scene86 : Scene
 			// the offer without giving the item.
 			if (GameData.buyItemForGold())
 			{
-				new ItemHandler().addItem((int)Item.Shovel);
+				new ItemHandler().addItem(Defines.Items.ShovelId);
 			}
 		}
 		else if (sEvent == "GetLantern")
@@ -116,7 +116,7 @@ public class Scene86 : Scene
 			
 			if (GameData.buyItemForGold())
 			{
-				new ItemHandler().addItem((int)Item.Lantern);
+				new ItemHandler().addItem(Defines.Items.LanternId);
 			}
 		}
 		else if (sEvent == "GetPan")
@@ -125,7 +125,7 @@ public class Scene86 : Scene
 			
 			if (GameData.buyItemForGold())
 			{
-				new ItemHandler().addItem((int)Item.Pan);
+				new ItemHandler().addItem(Defines.Items.PanId);
 			}
 		}		
 		else if (sEvent == "GetShovelForDisk")
@@ -133,53 +133,53 @@ public class Scene86 : Scene
 			ParserValues.removeCondition("OfferShovel");
 
 			// Disk and coin trades give the item with no price check.
-			new ItemHandler().dropItem((int)Item.SaloonPoker);
+			new ItemHandler().dropItem(Defines.Items.DiscId);
 			
-			new ItemHandler().addItem((int)Item.Shovel);
+			new ItemHandler().addItem(Defines.Items.ShovelId);
 		}
 		else if (sEvent == "GetLanternForDisk")
 		{
 			ParserValues.removeCondition("OfferLantern");
 			
-			new ItemHandler().dropItem((int)Item.SaloonPoker);
+			new ItemHandler().dropItem(Defines.Items.DiscId);
 
-			new ItemHandler().addItem((int)Item.Lantern);
+			new ItemHandler().addItem(Defines.Items.LanternId);
 		}
 		else if (sEvent == "GetPanForDisk")
 		{
 			ParserValues.removeCondition("OfferPan");
 			
-			new ItemHandler().dropItem((int)Item.SaloonPoker);
+			new ItemHandler().dropItem(Defines.Items.DiscId);
 
-			new ItemHandler().addItem((int)Item.Pan);
+			new ItemHandler().addItem(Defines.Items.PanId);
 		}
 		else if (sEvent == "GetShovelForCoin")
 		{
 			ParserValues.removeCondition("OfferShovel");
 			
-			new ItemHandler().dropItem((int)Item.GoldCoin);
+			new ItemHandler().dropItem(Defines.Items.CoinId);
 			// A city-wide condition records that the coin was spent.
 			ParserValues.addCityCondition("UsedCoin");
 						
-			new ItemHandler().addItem((int)Item.Shovel);
+			new ItemHandler().addItem(Defines.Items.ShovelId);
 		}
 		else if (sEvent == "GetLanternForCoin")
 		{
 			ParserValues.removeCondition("OfferLantern");
 			
-			new ItemHandler().dropItem((int)Item.GoldCoin);
+			new ItemHandler().dropItem(Defines.Items.CoinId);
 			ParserValues.addCityCondition("UsedCoin");
 			
-			new ItemHandler().addItem((int)Item.Lantern);
+			new ItemHandler().addItem(Defines.Items.LanternId);
 		}
 		else if (sEvent == "GetPanForCoin")
 		{
 			ParserValues.removeCondition("OfferPan");
 			
-			new ItemHandler().dropItem((int)Item.GoldCoin);
+			new ItemHandler().dropItem(Defines.Items.CoinId);
 			ParserValues.addCityCondition("UsedCoin");
 			
-			new ItemHandler().addItem((int)Item.Pan);
+			new ItemHandler().addItem(Defines.Items.PanId);
 		}		
 		else if (sEvent == "ShowChoices")
 		{
@@ -192,8 +192,8 @@ public class Scene86 : Scene
 			ItemHandler kItemHandler = new ItemHandler();		
 
 			// Owning a shovel or pan selects the list with the lantern.
-			if (kItemHandler.hasItem((int)Item.Shovel) ||
-				kItemHandler.hasItem((int)Item.Pan))
+			if (kItemHandler.hasItem(Defines.Items.ShovelId) ||
+				kItemHandler.hasItem(Defines.Items.PanId))
 			{
 				m_kGameManager.ChoiceDialog.show(Text.Scene86.ClerkMobileChoicesWithLantern());
 			}
@@ -252,15 +252,15 @@ public class Scene86 : Scene
     {
         // Dropping an item on anything is turned into the matching parser command, so trades go
         // through the parser rules.
-        if (sItem == Tools.ItemName((int)Item.SaloonPoker))
+        if (sItem == Tools.ItemName(Defines.Items.DiscId))
         {
             m_kGameManager.ParserInput.parse("use disk");
         }
-        else if (sItem == Tools.ItemName((int)Item.LeftOverGold))
+        else if (sItem == Tools.ItemName(Defines.Items.GoldId))
         {
             m_kGameManager.ParserInput.parse("use gold");
         }
-        else if (sItem == Tools.ItemName((int)Item.GoldCoin))
+        else if (sItem == Tools.ItemName(Defines.Items.CoinId))
         {
             m_kGameManager.ParserInput.parse("use coin");
         }

@@ -245,11 +245,11 @@ public class Scene93 : Scene
     {
         if (unId == 0)
         {
-            m_kInfoBox.show(Text.Scene93.JumpOnVine());
+            m_kInfoBox.show(Text.Scene93.JumpOnVine(), 1.0f);
         }
         else
         {
-            m_kInfoBox.show(Text.Scene93.JumpOffVine());
+            m_kInfoBox.show(Text.Scene93.JumpOffVine(), 1.0f);
         }
     }
 

@@ -62,7 +62,7 @@ public class Sound : MonoBehaviour
                 continue;
             }
 
-            if (!m_akSource[i].isPlaying && m_kGameManager.Gamestate == GameState.Game)
+            if (!m_akSource[i].isPlaying && m_kGameManager.Gamestate == GameState.Running)
             {
                 m_akSource.RemoveAt(i);
                 m_akClips.RemoveAt(i);

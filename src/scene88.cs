@@ -39,7 +39,7 @@ public class Scene88 : SceneWithMules
       
       // The death coroutine waits until the game is back in Gameplay, so any running dialogue
       // finishes first; the flag is cleared to start it once.
-      if(m_bDie && m_kGameManager.Gamestate == Gamestate.Gameplay)
+      if(m_bDie && m_kGameManager.Gamestate == GameState.Running)
       {
          m_bDie = false;
          StartCoroutine(m_kGameManager.jerrodDies());

@@ -1,0 +1,310 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Watches the collision-mask colour under the hero and, when he is walked with the keyboard, takes
+/// him to the next level as he walks into an exit: at once on an exit area inside the picture
+/// (database flag changeOnCollision, doors and zoom-outs), and on leaving the screen for an exit at
+/// an edge. Mouse and touch walking leave a level through MovementMouse instead, which asks
+/// jerrodPositionColor for the brown strip in front of an exit.
+/// Right after he appears the exit area he came in by is ignored, until he has stepped clear of
+/// every exit colour (Collision.isSpawningCollision).
+/// </summary>
+public class SceneChanger : MonoBehaviour
+{
+    private GameManager m_kGameManager = null;
+    private Texture2D m_kCollisionMask = null;
+    private Collision m_kCollision = null;
+    private Database m_kDatabase = null;
+
+    /// <summary>
+    /// The exit colour the hero last stood on (a clear black until then); the exit taken when he
+    /// leaves the screen.
+    /// </summary>
+    private Color m_kLastTouchedSpawnColor = new Color();
+
+    /// <summary>
+    /// The colour of the exit area he appeared in.
+    /// </summary>
+    private Color m_kEntryColor = new Color();
+
+    private bool m_bInEntryArea = true;
+    private bool m_bWasInScreen = false;
+    private bool m_bOnBrown = false;
+
+    /// <summary>
+    /// changeOnCollision of the exit colours asked for so far, by colour id.
+    /// </summary>
+    private Dictionary<int, bool> m_abChangeOnCollision = new Dictionary<int, bool>();
+
+    public void initialize(GameManager kGameManager, Texture2D kCollisionMask)
+    {
+        m_kGameManager = kGameManager;
+        m_kCollisionMask = kCollisionMask;
+        m_kCollision = kCollisionMask == null ? null : new Collision(kCollisionMask);
+        m_kLastTouchedSpawnColor = new Color();
+        m_kEntryColor = PixelCheck.GetSceneColor(GameData.spawnColor());
+        m_abChangeOnCollision.Clear();
+
+        restartEntry();
+    }
+
+    private void Update()
+    {
+        if (!isWatching())
+        {
+            return;
+        }
+
+        Vector3 kPosition = jerrodPosition(m_kGameManager.Jerrod);
+        Color kPixel = maskColor(m_kCollisionMask, kPosition);
+        Color kSceneColor = PixelCheck.GetSceneColor(kPixel);
+        bool bExit = PixelCheck.IsSceneColor(kSceneColor);
+        bool bBrown = PixelCheck.compare(kPixel, PixelCheck.Brown);
+        bool bInScreen = Tools.IsInScreen(Calculator.UnityToHd(kPosition));
+
+        if (m_bInEntryArea)
+        {
+            if (!bInScreen)
+            {
+                // He came in and turned back out the way he came (unless the level set the exit).
+                if (m_bWasInScreen)
+                {
+                    leaveScene(exitColor(bExit ? kSceneColor : m_kEntryColor));
+                }
+                return;
+            }
+
+            m_bWasInScreen = true;
+            if (!bExit && !bBrown && !m_kCollision.isSpawningCollision(kPosition, m_kEntryColor))
+            {
+                m_bInEntryArea = false;
+            }
+            return;
+        }
+
+        if (!bInScreen)
+        {
+            // The last exit he stood on (he crosses an edge's exit strip on the way out), else
+            // the exit at the nearest edge, where the mask is read off screen.
+            leaveScene(exitColor(kSceneColor));
+            return;
+        }
+
+        if (bExit)
+        {
+            m_bOnBrown = false;
+            m_kLastTouchedSpawnColor = kSceneColor;
+
+            if (changesOnCollision(kSceneColor))
+            {
+                leaveScene(kSceneColor);
+            }
+            return;
+        }
+
+        if (bBrown)
+        {
+            // The strip in front of an exit: find the exit it belongs to, once per visit.
+            if (!m_bOnBrown)
+            {
+                m_bOnBrown = true;
+
+                Vector2 kScreenPosition = Calculator.UnityToPixel(kPosition);
+                Color kFound = PixelCheck.GetSceneColor(m_kCollision.searchSceneColor(ref kScreenPosition));
+                if (PixelCheck.IsSceneColor(kFound))
+                {
+                    m_kLastTouchedSpawnColor = kFound;
+
+                    if (changesOnCollision(kFound))
+                    {
+                        leaveScene(kFound);
+                    }
+                }
+            }
+            return;
+        }
+
+        m_bOnBrown = false;
+    }
+
+    /// <summary>
+    /// The collision-mask colour under the hero's feet (white when there is no mask or hero).
+    /// </summary>
+    public Color jerrodPositionColor()
+    {
+        GameManager kGameManager = m_kGameManager;
+        if (kGameManager == null)
+        {
+            kGameManager = Tools.findGameObject<GameManager>("GameManager");
+        }
+
+        if (kGameManager == null || kGameManager.Jerrod == null)
+        {
+            return PixelCheck.White;
+        }
+
+        Texture2D kCollisionMask = m_kCollisionMask != null ? m_kCollisionMask : kGameManager.CollisionMask;
+
+        return maskColor(kCollisionMask, jerrodPosition(kGameManager.Jerrod));
+    }
+
+    /// <summary>
+    /// The exit taken when the hero leaves the screen: the last exit colour he stood on, or the one
+    /// a level sets (Scene20 is always left by the yellow exit).
+    /// </summary>
+    public Color LastTouchedSpawnColor
+    {
+        get { return m_kLastTouchedSpawnColor; }
+        set { m_kLastTouchedSpawnColor = value; }
+    }
+
+    private bool isWatching()
+    {
+        if (m_kGameManager == null || m_kCollision == null || !GameData.keyboardMovement())
+        {
+            return false;
+        }
+
+        if (m_kGameManager.Gamestate != GameState.Running || GameData.cutScene() || GameData.JerrodDied)
+        {
+            return false;
+        }
+
+        Jerrod kJerrod = m_kGameManager.Jerrod;
+
+        return kJerrod != null && !kJerrod.IsSpawning;
+    }
+
+    /// <summary>
+    /// Hands the exit colour to the game manager, unless it is no exit or a closed door covers the
+    /// hero. Afterwards the entry rules apply again, so a refused change is not asked for in every
+    /// frame.
+    /// </summary>
+    private void leaveScene(Color kSceneColor)
+    {
+        if (!PixelCheck.IsSceneColor(kSceneColor))
+        {
+            return;
+        }
+
+        if (isBlockedByDoor(Calculator.UnityToHd(jerrodPosition(m_kGameManager.Jerrod))))
+        {
+            return;
+        }
+
+        restartEntry();
+        m_kGameManager.changeScene(kSceneColor);
+    }
+
+    /// <summary>
+    /// True when a closed door (a use object that blocks the scene change) covers the HD position.
+    /// </summary>
+    private bool isBlockedByDoor(Vector2 kHdPosition)
+    {
+        if (m_kGameManager.Scene == null)
+        {
+            return false;
+        }
+
+        List<UseObject> akUseObjects = m_kGameManager.Scene.getUseObjects();
+        if (akUseObjects == null)
+        {
+            return false;
+        }
+
+        for (int i = 0; i < akUseObjects.Count; i++)
+        {
+            UseObject kUseObject = akUseObjects[i];
+            if (kUseObject != null && kUseObject.IsActive && kUseObject.IsBlockingSceneChange &&
+                kUseObject.BlockSceneChange.Contains(kHdPosition))
+            {
+                return true;
+            }
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// The changeOnCollision flag of the exit colour's row for this level; false when there is no
+    /// row or no database.
+    /// </summary>
+    private bool changesOnCollision(Color kSceneColor)
+    {
+        if (m_kDatabase == null)
+        {
+            m_kDatabase = new Database();
+        }
+
+        int nColorId = m_kDatabase.colorId(kSceneColor);
+
+        bool bChange;
+        if (m_abChangeOnCollision.TryGetValue(nColorId, out bChange))
+        {
+            return bChange;
+        }
+
+        try
+        {
+            List<string> asRow = m_kDatabase.collisionColor(kSceneColor);
+            int nColumn = Defines.Database.ColorScene.OnCollisionChange;
+
+            bChange = asRow != null && asRow.Count > nColumn && asRow[nColumn] == "1";
+        }
+        catch (System.Exception e)
+        {
+            // Without a database (no "Database" object) the exit counts as one at an edge.
+            Debug.LogError("SceneChanger: no scene colour data: " + e.Message);
+            bChange = false;
+        }
+
+        // Asked once per colour and level.
+        m_abChangeOnCollision[nColorId] = bChange;
+
+        return bChange;
+    }
+
+    /// <summary>
+    /// LastTouchedSpawnColor when it is an exit colour, else kFallback.
+    /// </summary>
+    private Color exitColor(Color kFallback)
+    {
+        return PixelCheck.IsSceneColor(m_kLastTouchedSpawnColor) ? m_kLastTouchedSpawnColor : kFallback;
+    }
+
+    private void restartEntry()
+    {
+        m_bInEntryArea = true;
+        m_bWasInScreen = false;
+        m_bOnBrown = false;
+    }
+
+    /// <summary>
+    /// The hero's foot position without his depth offset, like Character.getPosition, but without
+    /// using up Jerrod's stored double-click position.
+    /// </summary>
+    private static Vector3 jerrodPosition(Jerrod kJerrod)
+    {
+        Vector3 kPosition = kJerrod.Transform.position;
+
+        if (kJerrod.DynamicObjects != null)
+        {
+            kPosition.z -= kJerrod.DynamicObjects.OffsetZ;
+        }
+
+        return kPosition;
+    }
+
+    private static Color maskColor(Texture2D kCollisionMask, Vector3 kPosition)
+    {
+        if (kCollisionMask == null)
+        {
+            return PixelCheck.White;
+        }
+
+        Vector2 kCollisionPosition = Calculator.UnityToCollision(kPosition);
+
+        return kCollisionMask.GetPixel((int)kCollisionPosition.x, (int)kCollisionPosition.y);
+    }
+}
