@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// The start: runs the game from level 0 on the engine stand-in and reads commands from standard
+/// input (see README). Arguments: [assets folder] [data folder for saves and settings].
+/// </summary>
+public static class Program
+{
+    public static int Main(string[] asArgs)
+    {
+        string sAssets = asArgs.Length > 0 ? asArgs[0] : findAssets();
+        string sData = asArgs.Length > 1 ? asArgs[1] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "adventure-host");
+        GameHost kHost = new GameHost(Path.GetFullPath(sAssets), Path.GetFullPath(sData));
+        Console.Write(kHost.start());
+        string sLine;
+        while (!kHost.QuitRequested && (sLine = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + sLine);
+            Console.Write(kHost.command(sLine));
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// The Assets folder of the checkout: from the working folder or above it.
+    /// </summary>
+    private static string findAssets()
+    {
+        string sFolder = Directory.GetCurrentDirectory();
+        while (sFolder != null && !Directory.Exists(Path.Combine(sFolder, "Assets")))
+        {
+            sFolder = Path.GetDirectoryName(sFolder);
+        }
+        return Path.Combine(sFolder ?? ".", "Assets");
+    }
+}
