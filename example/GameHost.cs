@@ -35,6 +35,35 @@ public class GameHost
         Engine.LevelBuilder = kBuilder.build;
     }
 
+    /// <summary>
+    /// The project's own CreateColorDatabase over every shipped collision mask: it rebuilds the
+    /// Scene_Color rows of Assets/StreamingAssets/Goldrush.sqdb (the masks are named after their
+    /// level, three digits, as the tool expects).
+    /// </summary>
+    public static void createColorDatabase(string sAssetPath)
+    {
+        Application.persistentDataPath = Path.Combine(sAssetPath, "StreamingAssets");
+        List<Texture2D> akMasks = new List<Texture2D>();
+        foreach (string sLevel in Directory.GetDirectories(Path.Combine(sAssetPath, "Levels")))
+        {
+            string sMask = Path.Combine(sLevel, "mask.png");
+            if (File.Exists(sMask))
+            {
+                Texture2D kMask = new Texture2D(2, 2);
+                kMask.LoadImage(File.ReadAllBytes(sMask));
+                kMask.name = "mask" + int.Parse(Path.GetFileName(sLevel)).ToString("000");
+                akMasks.Add(kMask);
+            }
+        }
+        Engine.LevelBuilder = delegate(int nLevel)
+        {
+            new GameObject("Database").AddComponent<dbAccess>();
+            new GameObject("CreateColorDatabase").AddComponent<CreateColorDatabase>().m_akCollisionTextures = akMasks.ToArray();
+        };
+        Engine.loadLevel(0);
+        Engine.step();
+    }
+
     public bool QuitRequested
     {
         get { return Engine.QuitRequested; }
