@@ -246,14 +246,15 @@ public class GameHost
     }
 
     /// <summary>
-    /// Clicks the centre of the first button, toggle or selection cell drawn with that text.
+    /// Clicks the centre of the first button, toggle or selection cell drawn with that text, or of
+    /// a button without text whose background art has that name (e.g. "inventory_options").
     /// </summary>
     private bool click(string sText)
     {
         foreach (GuiRecord kRecord in GuiHost.Drawn)
         {
-            if (kRecord.Kind != "Texture" && kRecord.Kind != "Label" && kRecord.Text != null
-                && kRecord.Text.Equals(sText, StringComparison.OrdinalIgnoreCase))
+            if (kRecord.Kind != "Texture" && kRecord.Kind != "Label"
+                && sText.Equals(string.IsNullOrEmpty(kRecord.Text) ? kRecord.TextureName : kRecord.Text, StringComparison.OrdinalIgnoreCase))
             {
                 GuiHost.click(kRecord.Rect.center);
                 Input.setMousePosition(new Vector3(kRecord.Rect.center.x, Screen.height - kRecord.Rect.center.y, 0));

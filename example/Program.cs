@@ -31,7 +31,7 @@ public static class Program
     /// <summary>
     /// The Assets folder of the checkout: from the working folder or above it.
     /// </summary>
-    private static string findAssets()
+    public static string findAssets()
     {
         string sFolder = Directory.GetCurrentDirectory();
         while (sFolder != null && !Directory.Exists(Path.Combine(sFolder, "Assets")))
