@@ -17,7 +17,10 @@ public class GameHost
     /// </summary>
     public const float SettleSeconds = 0.5f;
 
-    private const float ms_fTapSeconds = 0.1f;
+    /// <summary>
+    /// A tap, well under the 157.5 ms after which a touch on the inventory strip grabs the item.
+    /// </summary>
+    private const float ms_fTapSeconds = 0.05f;
     private HashSet<string> m_asShown = new HashSet<string>();
     private List<string> m_asNewLines = new List<string>();
 
@@ -221,11 +224,15 @@ public class GameHost
             Input.setTouches(kTouch);
             frame();
         }
-        kTouch.position = kTo;
-        kTouch.phase = TouchPhase.Moved;
-        Input.setTouches(kTouch);
-        Input.setMousePosition(kTo);
-        frame();
+        // A finger that stays where it began reports no Moved phase, so a tap is Began, Stationary, Ended.
+        if (kTo != kFrom)
+        {
+            kTouch.position = kTo;
+            kTouch.phase = TouchPhase.Moved;
+            Input.setTouches(kTouch);
+            Input.setMousePosition(kTo);
+            frame();
+        }
         kTouch.phase = TouchPhase.Ended;
         Input.setTouches(kTouch);
         frame();

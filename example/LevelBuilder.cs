@@ -168,10 +168,14 @@ public class LevelBuilder
 
     /// <summary>
     /// Lines "Component.field=value" set int, float, bool and string inspector values of the
-    /// GameManager or the Scene; "GameManager.m_kCityFile=Brooklyn" names an area file.
+    /// GameManager or the Scene; "GameManager.m_kCityFile=Brooklyn" names an area file;
+    /// "GameDesigner.m_akPositionedTextures=1_ship_look_1250_560 560x400, ..." gives the level's
+    /// GameDesigner that layer array, blank art of those names and sizes (name: scene, object,
+    /// look/use/none, HD x and y of the lower left corner).
     /// </summary>
     private void applyInspector(string sPath, GameManager kGameManager, Scene kScene)
     {
+        GameDesigner kDesigner = null;
         foreach (string sLine in File.ReadAllLines(sPath))
         {
             string[] asParts = sLine.Split('=', 2);
@@ -182,6 +186,12 @@ public class LevelBuilder
             string[] asTarget = asParts[0].Trim().Split('.');
             string sValue = asParts[1].Trim();
             object kTarget = asTarget[0] == "GameManager" ? (object)kGameManager : kScene;
+            if (asTarget[0] == "GameDesigner")
+            {
+                kDesigner = kDesigner ?? create<GameDesigner>("GameDesigner");
+                typeof(GameDesigner).GetField(asTarget[1]).SetValue(kDesigner, layerTextures(sValue));
+                continue;
+            }
             if (asTarget[1] == "m_kCityFile")
             {
                 kGameManager.m_kCityFile = fileAsset(Path.Combine(m_sAssetPath, "Areas", sValue + ".txt"));
@@ -190,6 +200,18 @@ public class LevelBuilder
             FieldInfo kField = kTarget.GetType().GetField(asTarget[1], BindingFlags.Public | BindingFlags.Instance);
             kField.SetValue(kTarget, Convert.ChangeType(sValue, kField.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
+    }
+
+    private static Texture2D[] layerTextures(string sValue)
+    {
+        List<Texture2D> akTextures = new List<Texture2D>();
+        foreach (string sEntry in sValue.Split(',', StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] asEntry = sEntry.Trim().Split(' ');
+            string[] asSize = asEntry[1].Split('x');
+            akTextures.Add(blank(asEntry[0], int.Parse(asSize[0]), int.Parse(asSize[1])));
+        }
+        return akTextures.ToArray();
     }
 
     /// <summary>

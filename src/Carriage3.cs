@@ -38,7 +38,7 @@ public class Carriage3 : NPC
  
 		m_bConversationFromDistance = true;
         
-		lookAtPosition(new Vector3(m_kTransform.position.x - 1, m_kTransform.position.y, m_kTransform.position.z));
+		StartCoroutine(lookAtPosition(new Vector3(m_kTransform.position.x - 1, m_kTransform.position.y, m_kTransform.position.z)));
 		m_kAnimation.initialize(m_kMovement, m_bIsFemale);
 
 		m_kMovement.Speed = 10;

@@ -74,8 +74,7 @@ public class City : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Unknown event names fall through every branch and do nothing. Several names share an item id
-	/// (Letter and Beam both show 7, Stamp and Flake both show 9).
+	/// Unknown event names fall through every branch and do nothing. Stamp and Flake both show item 9.
 	/// </summary>
 	public virtual void startEvent(string sEvent)
 	{
@@ -160,11 +159,11 @@ public class City : MonoBehaviour
 		}
 		else if (sEvent == "ShowItemRope")
 		{
-			m_kGameManager.Inventory.showItem(14);
+			m_kGameManager.Inventory.showItem(15);
 		}
 		else if (sEvent == "ShowItemBeam")
 		{
-			m_kGameManager.Inventory.showItem(7);
+			m_kGameManager.Inventory.showItem(14);
 		}
 		else if (sEvent == "ShowItemNails")
 		{

@@ -27,7 +27,7 @@ public class DrivingMan3 : NPC
         m_bConversationFromDistance = true;
 
         // Looks one unit to the left of its own position, i.e. faces left.
-        lookAtPosition(new Vector3(m_kTransform.position.x - 1, m_kTransform.position.y, m_kTransform.position.z));
+        StartCoroutine(lookAtPosition(new Vector3(m_kTransform.position.x - 1, m_kTransform.position.y, m_kTransform.position.z)));
 
         m_kAnimation.start("Standing", true);
     }

@@ -218,7 +218,7 @@ public class GameManager: MonoBehaviour
 
                 kMule.Transform.position = Calculator.HdPixelToUnity(kMuleSpawnpoint);
 
-                Tools.lookAtPosition(kMule.Transform, kMuleTargetpoint);
+                Tools.lookAtPosition(kMule.Transform, Calculator.HdPixelToUnity(kMuleTargetpoint));
 
                 // A mule spawned off screen first walks on screen, facing the way the hero faces,
                 // before the wait and the follow start.
@@ -436,6 +436,8 @@ public class GameManager: MonoBehaviour
         Events.initalize(this);
         Conversation.initialize(this);
         m_kInventory.initialize(this);
+        // The control mode chosen in the options: cursor and touch bar, or neither.
+        commitOptions();
         m_kNPCSpawner.initialize(this);
         m_kCaptionBar.initialize(this);
 
@@ -508,7 +510,8 @@ public class GameManager: MonoBehaviour
                 m_kSound.resume();
             }
             m_kScene.resume();
-            m_kInventory.show();
+            // Command-line mode has its own inventory list (Tab) and info bar instead of the bar.
+            m_kInventory.IsVisible = !GameData.keyboardMovement();
         }
         else
         {

@@ -160,6 +160,12 @@ public class InputHandler : MonoBehaviour
 
         // mouse input
         m_kInputTouch.onGui();
+
+        // command-line input: a letter opens the input line, which then takes the typed command
+        if (GameData.keyboardMovement())
+        {
+            m_kInputParser.onGui();
+        }
     }
 
     /// <summary>

@@ -132,8 +132,8 @@ public class InputParser
 
         m_sPreviousCommand = sInput;
 
-        string sTranslated = translateInput(sInput);
-        sTranslated = sTranslated.ToLower();
+        // Lower-cased before the verb is translated, so "Look" and "TAKE" are known verbs too.
+        string sTranslated = translateInput(sInput.ToLower());
         string[] asInput = Regex.Split(sTranslated, " ");
         // "sgload" followed by a number loads that level index directly, skipping the text parser.
         // A second word that is not an integer makes Convert.ToInt32 throw.

@@ -109,6 +109,7 @@ public class ItemInspector : MonoBehaviour
     public void show(Item kItem)
     {
         m_kItem = kItem;
+        m_kGameManager.Gamestate = GameState.Pause;
         m_kGameManager.PauseState = PauseState.ItemInspector;
 
         string sPath = "Textures/Items";

@@ -110,12 +110,12 @@ public class Ladder : ShiftObject
         }
         UnityEngine.Vector3 realPosition = m_kJerrod.getRealPosition();
         float z = realPosition.z;
-        // Down lowers z at 1.05 units per second and None raises it. Up leaves z as it is.
+        // Down lowers z at 1.05 units per second and Up raises it.
         if (m_eWalkDirection == WalkDirection.Down)
         {
             z = realPosition.z - 1.05f * UnityEngine.Time.smoothDeltaTime;
         }
-        else if (m_eWalkDirection == WalkDirection.None)
+        else if (m_eWalkDirection == WalkDirection.Up)
         {
             z = realPosition.z + 1.05f * UnityEngine.Time.smoothDeltaTime;
         }

@@ -154,7 +154,7 @@ public class LeonardBHuge : NPC {
 		ParserValues.addCondition("LeonardAtGate", false);
 		ParserValues.addCondition("LeonardGoingInside", true);
 		ParserValues.addCondition("AnswerTicket", false);
-		ParserValues.addCondition("AnswerRoute", false);
+		ParserValues.addCondition("AskRoute", false);
 		ParserValues.addCondition("Panama", false);
 		ParserValues.addCondition("CapeHorn", false);
 

@@ -567,9 +567,8 @@ public class MovementMouse : MovementCharacter
 
     public IEnumerator waitTillFinished()
     {
-        // Loops while the state is Idle, so this returns once a non-Idle state is seen, after one
-        // more physics step.
-        while (m_eMovementState == MovementState.Idle)
+        // Waits while the hero walks, then one more physics step.
+        while (m_eMovementState != MovementState.Idle)
         {
             yield return new WaitForEndOfFrame();
         }

@@ -444,7 +444,7 @@ public class Mule : Animal
 			kPosition = MineLeavePositions[3];
 		}
 		
-		lookAtPosition(Calculator.HdPixelToUnity(kPosition));
+		StartCoroutine(lookAtPosition(Calculator.HdPixelToUnity(kPosition)));
 		StartCoroutine(Movement.moveToHd(kPosition));
 	}
 	

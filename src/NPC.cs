@@ -497,7 +497,7 @@ public class NPC : Character
 	{
 		if (m_kGameManager == null) {
 			if (gameObject != null) {
-				NPCSpawner kNpcSpawner = Tools.findGameObject<NPCSpawner>("NpcSpawner");
+				NPCSpawner kNpcSpawner = Tools.findGameObject<NPCSpawner>("NPCSpawner");
 				
 				if (kNpcSpawner != null) {
 	            	kNpcSpawner.clear(this.gameObject);

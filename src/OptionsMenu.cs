@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Language options; a language change is applied only when OK is pressed, and Cancel leaves it
+/// Control and language options; a change is applied only when OK is pressed, and Cancel leaves it
 /// unchanged.
 /// </summary>
 public class OptionsMenu : SubMenu
@@ -29,7 +29,7 @@ public class OptionsMenu : SubMenu
 		// Language index 0 is English and 1 is the other language, matching the order used in
 		// checkLanguagesChange.
 		m_nSelectedLanguage = GameData.English ? 0 : 1;
-		m_nSelectedControl = 1;
+		m_nSelectedControl = GameData.keyboardMovement() ? 0 : 1;
 		
 		//initialize languageList 
 		List<string> langauges = new List<string>(Text.LanguageOptions());
@@ -37,6 +37,7 @@ public class OptionsMenu : SubMenu
 		{
 			m_akLanguageTexts.Add(new GUIContent(lang));
 		}
+		initOptionsText();
 	}
 	
 	/// <summary>
@@ -96,10 +97,15 @@ public class OptionsMenu : SubMenu
 		if(drawRightButton(Text.ButtonOk(), 470))
 		{
 			// Language is applied before the switch, so the main menu is built with the new texts.
+			applyControl();
 			checkLanguagesChange();
 			
 			m_kMenu.switchMenu(new MainMenu(), true);
 		}
+		
+		// Drawn before the language list, so its open list (over the language button) takes the click.
+		drawDropDownLabel(Text.ButtonControls(), 100);
+		drawDropDownList(Text.ButtonControls(), m_akControlTexts, ref m_nSelectedControl, 100);
 		
 		drawDropDownLabel(Text.ButtonLanguage(), 200);
 		if(drawDropDownList(Text.ButtonLanguage(), m_akLanguageTexts, ref m_nSelectedLanguage, 200))
@@ -130,8 +136,8 @@ public class OptionsMenu : SubMenu
 	}
 	
 	/// <summary>
-	/// With control index 0 the language is forced to English and the selected language is ignored;
-	/// the constructor sets the control index to 1.
+	/// With control index 0 (Command-line) the language is forced to English and the selected
+	/// language is ignored.
 	/// </summary>
 	private void checkLanguagesChange()
 	{

@@ -10,6 +10,7 @@ public abstract class Parser
     protected Dictionary<string, string[]> m_akCityBlocks;
     protected GameManager m_kGameManager;
     protected CheckConditions m_kCheckConditions;
+    private List<string> m_asTextIds = new List<string>();
 
 
     
@@ -181,6 +182,7 @@ public abstract class Parser
         if (sTextFromId != string.Empty)
         {
             sText = sText + sTextFromId;
+            m_asTextIds.Add(sId);
             sSfx = sSfx + sfxFromId(sId, akBlocks);
             sOriginalId = sOriginalId + originalId(sId, akBlocks);
             sEvent = sEvent + eventFromId(sId, akBlocks);
@@ -365,6 +367,10 @@ public abstract class Parser
     }
     public string[,] idsWithText(string sText, string sSpeaker, string sSfx, string sOriginalId, string sEvent, List<string> asIds)
     {
+        // Row i is the id whose text gave line i; the ids without text follow.
+        List<string> asRowIds = new List<string>(m_asTextIds);
+        asRowIds.AddRange(asIds.FindAll(sId => !m_asTextIds.Contains(sId)));
+        m_asTextIds.Clear();
         if (!StringHelper.isConversation(sText))
         {
             return new string[0, 0];
@@ -377,12 +383,12 @@ public abstract class Parser
         string[] asSfx= Regex.Split(sSfx, "\r\n");
         string[] asOriginalId = Regex.Split(sOriginalId, "\r\n");
         string[] asEvent = Regex.Split(sEvent, "\r\n");
-        string[,] kOut = new string[asIds.Count, 6];
+        string[,] kOut = new string[asRowIds.Count, 6];
 
-		for (int i = 0; i < asIds.Count; i++)
+		for (int i = 0; i < asRowIds.Count; i++)
 		{
 
-            kOut[i, 0] = asIds[i];
+            kOut[i, 0] = asRowIds[i];
 
             // Entries past the end of the text lines get empty fields, keeping only an event when
             // one exists at that index.

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Puts textures into the level as flat planes under "Layers", each named after its texture so that
-/// Tools.findPlane and the texture lists of the input find it again. The place comes from the
+/// Puts textures into the level as flat planes under "Layers", each named after the object in its
+/// texture's name so that the text parser and Tools.findPlane find it. The place comes from the
 /// texture name, whose parts 3 and 4 ("scene_name_type_x_y") are the HD position of its lower left
 /// corner; a name without them places the texture at the lower left corner of the picture.
 /// This base class gives every plane the depth of the HD y in Positions (one value per texture, e.g.
@@ -74,12 +74,14 @@ public class PlanePositioning
     /// <summary>
     /// Makes plane nPlaneIndex for the texture, the way Map makes its planes: a Plane primitive
     /// turned to face the camera, scaled by the texture's share of 1920x1080, transparent, without
-    /// collider, under "Layers" and named after the texture.
+    /// collider, under "Layers" and named after the texture's object ("ship" for
+    /// "scene7_ship_look_100_200"), the name the text parser looks for under "Layers".
     /// </summary>
     protected void createPlane(int nPlaneIndex, Texture2D kTexture)
     {
         GameObject kPlane = GameObject.CreatePrimitive(PrimitiveType.Plane);
-        kPlane.name = kTexture.name;
+        string[] asParts = kTexture.name.Split('_');
+        kPlane.name = asParts.Length > 1 ? asParts[1] : kTexture.name;
         kPlane.transform.parent = layers();
         kPlane.transform.Rotate(new Vector3(90, 180, 0));
         kPlane.transform.localScale = new Vector3(Defines.PlaneScale.x * (kTexture.width / 1920.0f), 1, Defines.PlaneScale.y * (kTexture.height / 1080.0f));

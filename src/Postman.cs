@@ -176,7 +176,7 @@ public class Postman : NPC
     yield return StartCoroutine(m_kMovement.moveToHd(Defines.Postman.BarWaypoints[nBarWaypoint]));
 
 
-    m_kMovement.startLookAt(m_kGameManager.Jerrod.Transform.position);
+    StartCoroutine(m_kMovement.startLookAt(m_kGameManager.Jerrod.Transform.position));
 
     ParserValues.addCondition("PostmanAtBar", true);
     ParserValues.addCondition("PostmanCheckLetter", false);

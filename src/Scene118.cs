@@ -31,8 +31,8 @@ public class Scene118 : Scene
 
         m_kJerrod = m_kGameManager.Jerrod;
 
-        // Only one team is shown: the "Mules" condition picks mules, otherwise oxen.
-        if (ParserValues.getCondition("Mules"))
+        // Only one team is shown: the "HasMules" condition picks mules, otherwise oxen.
+        if (ParserValues.getCondition("HasMules"))
         {
             m_kOxen1.hide();
             m_kOxen2.hide();

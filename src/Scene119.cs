@@ -37,7 +37,7 @@ public class Scene119 : Scene
         m_kAnimalsWithWagonMovement = m_kAnimalsWithWagon.AddComponent<Movement>();
         m_kAnimalsWithWagonMovement.Speed = 7.0f;
 
-        if (ParserValues.getCondition("Mules"))
+        if (ParserValues.getCondition("HasMules"))
         {
             m_kOxen1.hide();
             m_kOxen2.hide();
@@ -73,14 +73,14 @@ public class Scene119 : Scene
             StartCoroutine(carriageCrash());
             yield break;
         }
-        if (ParserValues.getCondition("Mules"))
+        if (ParserValues.getCondition("HasMules"))
             animateWalkMules();
         else
             animateWalkOxen();
 
         yield return StartCoroutine(m_kAnimalsWithWagonMovement.moveToWithoutLook(Calculator.HdPixelToUnity(new Vector2(550.0f, 120.0f))));
 
-        if (ParserValues.getCondition("Mules"))
+        if (ParserValues.getCondition("HasMules"))
             animateIdleMules();
         else
            animateIdleOxen();
@@ -104,7 +104,7 @@ public class Scene119 : Scene
 
     private void moveAnimals()
     {
-        if (ParserValues.getCondition("Mules"))
+        if (ParserValues.getCondition("HasMules"))
         {
             // Each animal gets its own start and end point, so the four do not overlap while they
             // drink and return.
@@ -160,7 +160,7 @@ public class Scene119 : Scene
 
     private IEnumerator carriageCrash()
     {
-        if (ParserValues.getCondition("Mules"))
+        if (ParserValues.getCondition("HasMules"))
         {
             muleWalkSpeed(3.0f);
             animateWalkMules();

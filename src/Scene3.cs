@@ -270,7 +270,7 @@ public class Scene3 : Scene {
 	
 	IEnumerator goToLeonard(){
 		// Waits until the hero has arrived before paying.
-		yield return StartCoroutine(m_kGameManager.Jerrod.MovementMouse.startHd((Vector2) Calculator.HdPixelToUnity(Defines.Scene3.SpeakWithLeonardPoint)));
+		yield return StartCoroutine(m_kGameManager.Jerrod.MovementMouse.startHd(Defines.Scene3.SpeakWithLeonardPoint));
 
 		m_kGameManager.ParserInput.parse("contribute money");
 	}

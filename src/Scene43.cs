@@ -758,7 +758,7 @@ public class Scene43 : Scene
         else if (sEvent == "TakeMeat")
         {
             new ItemHandler().addItem( Defines.Items.HamId, 1);
-            m_kJerrod.Movement.lookAtPosition(m_kJerrod.getPosition() + Vector3.forward);
+            StartCoroutine(m_kJerrod.Movement.lookAtPosition(m_kJerrod.getPosition() + Vector3.forward));
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeStand"));
         }
         else if (sEvent == "TakeScraps")
@@ -807,7 +807,7 @@ public class Scene43 : Scene
         m_kJerrod.stopMovement();
 
         m_kJerrod.Animation.start("Paddling", true);
-        m_kJerrod.Movement.lookAtPosition(m_kJerrod.getPosition() + Vector3.right);
+        StartCoroutine(m_kJerrod.Movement.lookAtPosition(m_kJerrod.getPosition() + Vector3.right));
         m_kJerrod.forceLooked(true);
 
         float fMoved = 0.0f;

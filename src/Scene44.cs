@@ -600,7 +600,7 @@ public class Scene44 : Scene
         m_kJerrod.stopMovement();
         
         m_kJerrod.Animation.start("Paddling", true);
-        m_kJerrod.Movement.lookAtPosition(m_kJerrod.getPosition() + Vector3.right);
+        StartCoroutine(m_kJerrod.Movement.lookAtPosition(m_kJerrod.getPosition() + Vector3.right));
         m_kJerrod.forceLooked(true);
 
         float fMoved = 0;

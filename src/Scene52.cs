@@ -236,8 +236,7 @@ public class Scene52 : Scene
     private IEnumerator jerrodDropItems()
     {
         m_kJerrod.Animation.start("BreathA",true);
-        // This coroutine is not started, so the turn does not run as a coroutine here.
-        m_kJerrod.Movement.lookAtPosition(m_kNative1.getPosition());
+        StartCoroutine(m_kJerrod.Movement.lookAtPosition(m_kNative1.getPosition()));
         yield return new WaitForSeconds(0.5f);
         m_kJerrod.Animation.start("TakeStand",false);
         yield return null;

@@ -51,7 +51,7 @@ public class Scene93 : Scene
 
     private IEnumerator moveJerrodIntoScene()
     {
-        GameData.preventInteraction();
+        GameData.preventInteraction(true);
         yield return StartCoroutine(m_kJerrod.Movement.moveToHd(new Vector2(1820, 870)));
         m_kGameManager.autosave();
         GameData.preventInteraction(false);
@@ -194,7 +194,7 @@ public class Scene93 : Scene
         {
             yield return new WaitForEndOfFrame();
         }
-        GameData.preventInteraction();
+        GameData.preventInteraction(true);
         yield return StartCoroutine(m_kJerrod.MovementMouse.startHd(new Vector2(1350, 640)));
 
         ItemHandler kItemHandler = new ItemHandler();
@@ -225,7 +225,7 @@ public class Scene93 : Scene
 
     private IEnumerator jumpOnVine()
     {
-        GameData.preventInteraction();
+        GameData.preventInteraction(true);
         showInfo(0);
         // Speed 30 is used for the jump and is set back to the walking speed 8 afterwards;
         // jumpOffVine uses 25 the same way.

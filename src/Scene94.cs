@@ -63,12 +63,12 @@ public class Scene94 : Scene
         }
         else if (sName == "DieFromPlants")
         {
-            GameData.preventInteraction();
+            GameData.preventInteraction(true);
             m_kJerrod.Animation.start("DieFromMeat", true);
         }
         else if (sName == "SnakeFallDown")
         {
-            GameData.preventInteraction();
+            GameData.preventInteraction(true);
             ParserValues.addCondition("SnakeFallDown");
             StartCoroutine(snakeFalling());
         }

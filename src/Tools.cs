@@ -165,9 +165,9 @@ public static class Tools
     }
 
     /// <summary>
-    /// The layer plane under "Layers" named after its texture: the plane of that exact name, else
-    /// the first with it as one of its '_' parts ("ship" finds "scene7_ship_look_100_200"), else
-    /// the first whose name contains it. Null when none matches.
+    /// The layer plane under "Layers" named after its texture's object: the plane of that exact
+    /// name, else the first with it as one of its '_' parts ("ship" finds "scene7_ship_look_100_200"),
+    /// else the first whose name contains it. Null when none matches.
     /// </summary>
     public static GameObject findPlane(string sName)
     {
@@ -352,14 +352,6 @@ public static class Tools
 
         float fAngleY = (float)(Math.Atan2(dX, dZ) * 180.0 / Math.PI);
         face(kTransform, fAngleY);
-    }
-
-    /// <summary>
-    /// Same, towards a point given in HD pixels.
-    /// </summary>
-    public static void lookAtPosition(Transform kTransform, Vector2 kHdPosition)
-    {
-        lookAtPosition(kTransform, Calculator.HdPixelToUnity(kHdPosition));
     }
 
     public static void lookAtTarget(Transform kTransform, Transform kTarget)

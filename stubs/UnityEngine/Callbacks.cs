@@ -7,8 +7,8 @@ using System.Reflection;
 namespace UnityEngine
 {
     /// <summary>
-    /// Life-cycle methods (Awake, Start, Update, FixedUpdate, LateUpdate, OnGUI, OnLevelWasLoaded) are found by
-    /// name at any access level, the most derived declaration first, and cached per type. An exception inside one
+    /// Life-cycle methods (Awake, Start, Update, FixedUpdate, LateUpdate, OnGUI, OnLevelWasLoaded with or without
+    /// the level parameter) are found by name at any access level, the most derived declaration first, and cached per type. An exception inside one
     /// is logged and the caller goes on. A Start that returns IEnumerator runs as a coroutine.
     /// </summary>
     internal static class Callbacks
@@ -28,7 +28,7 @@ namespace UnityEngine
             const BindingFlags eFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (Type kCurrent = kType; kCurrent != null && kCurrent != typeof(MonoBehaviour); kCurrent = kCurrent.BaseType)
             {
-                kMethod = kCurrent.GetMethod(sName, eFlags, null, akParameters, null);
+                kMethod = kCurrent.GetMethod(sName, eFlags, null, akParameters, null) ?? kCurrent.GetMethod(sName, eFlags, null, ms_akNoParameters, null);
                 if (kMethod != null)
                 {
                     break;
@@ -52,7 +52,7 @@ namespace UnityEngine
             }
             try
             {
-                object kResult = kMethod.Invoke(kBehaviour, akArguments.Length == 0 ? null : akArguments);
+                object kResult = kMethod.Invoke(kBehaviour, kMethod.GetParameters().Length == 0 ? null : akArguments);
                 if (kResult is IEnumerator)
                 {
                     kBehaviour.startRoutine((IEnumerator)kResult, sName);
