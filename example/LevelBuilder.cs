@@ -168,7 +168,8 @@ public class LevelBuilder
 
     /// <summary>
     /// Lines "Component.field=value" set int, float, bool and string inspector values of the
-    /// GameManager or the Scene; "GameManager.m_kCityFile=Brooklyn" names an area file;
+    /// GameManager or the Scene, and a GameObject reference by name ("Scene.m_kHomeOwnerObject=HomeOwner");
+    /// "GameManager.m_kCityFile=Brooklyn" names an area file;
     /// "GameDesigner.m_akPositionedTextures=1_ship_look_1250_560 560x400, ..." gives the level's
     /// GameDesigner that layer array, blank art of those names and sizes (name: scene, object,
     /// look/use/none, HD x and y of the lower left corner).
@@ -198,7 +199,10 @@ public class LevelBuilder
                 continue;
             }
             FieldInfo kField = kTarget.GetType().GetField(asTarget[1], BindingFlags.Public | BindingFlags.Instance);
-            kField.SetValue(kTarget, Convert.ChangeType(sValue, kField.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            // A reference to a placed object: an empty object of that name stands for it (its art,
+            // meshes and scripts are only in the engine's level file).
+            kField.SetValue(kTarget, kField.FieldType == typeof(GameObject) ? new GameObject(sValue)
+                : Convert.ChangeType(sValue, kField.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 

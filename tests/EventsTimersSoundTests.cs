@@ -75,13 +75,15 @@ public class EventsTimersSoundTests
     public void TheGoldRushTimerGoesOnInTheNextBrooklynLevel()
     {
         GameHost kHost = TestHost.newGame();
+        float fLeaving = Timings.GoldRushTimer.timeElapsedInSeconds();
         kHost.command("tap 1910 200");
         kHost.command("wait 6");
         Assert.Equal(2, Application.loadedLevel);
         float fArrival = Timings.GoldRushTimer.timeElapsedInSeconds();
 
+        // Level 2's Brooklyn does not start it again, and it runs on once the hero is in.
         kHost.command("wait 1");
-        Assert.True(Timings.GoldRushTimer.timeElapsedInSeconds() > fArrival + 0.9f, "arrival " + fArrival + " now " + Timings.GoldRushTimer.timeElapsedInSeconds());
+        Assert.True(fArrival > fLeaving && Timings.GoldRushTimer.timeElapsedInSeconds() > fArrival + 0.9f);
     }
 
     [Fact]

@@ -34,7 +34,7 @@ public class LevelsTests
             Assert.Equal((Type)akAreas[i, 1], kCity.GetType());
             if (akAreas[i, 2] != null)
             {
-                List<string> asAreaConditions = ParserValues.CityConditions.FindAll(s => Array.IndexOf(asAreaNames, s) >= 0);
+                List<string> asAreaConditions = ParserValues.CityConditions.FindAll(sCondition => Array.IndexOf(asAreaNames, sCondition) >= 0);
                 Assert.Equal((string)akAreas[i, 2], string.Join(",", asAreaConditions));
             }
         }
