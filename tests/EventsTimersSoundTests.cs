@@ -116,6 +116,7 @@ public class EventsTimersSoundTests
         GameHost kHost = TestHost.newGame();
         InputParser kParser = Tools.findGameObject<GameManager>("GameManager").ParserInput;
 
+        // The input a typed "take shell" hands to the parser; level 1 has no shell to touch.
         kParser.parse("take shell");
         string sFirst = kHost.command("wait 0.1");
 

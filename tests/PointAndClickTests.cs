@@ -64,8 +64,6 @@ public class PointAndClickTests
         kHost.command("wait 0.5");
         Assert.Equal(new Vector2(20, 402), hero());
 
-        // Straight back, before level 2's timed passers-by (level file content that is not
-        // written here) come due.
         kHost.command("tap 5 400");
         runUntilLevel(kHost, 1);
         Assert.True(hero().x > 1900 && Mathf.Abs(hero().y - 402) < 2, "at the right edge, same height: " + hero());

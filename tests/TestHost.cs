@@ -10,6 +10,8 @@ public static class TestHost
     public static GameHost start()
     {
         Engine.reset();
+        // A new process starts with the Brooklyn hero (a loaded save may have left the West one).
+        GameData.WestJerrod = false;
         string sData = Path.Combine(Path.GetTempPath(), "adventure-tests", Path.GetRandomFileName());
         GameHost kHost = new GameHost(Program.findAssets(), sData);
         kHost.start();
