@@ -70,6 +70,25 @@ public class PointAndClickTests
     }
 
     [Fact]
+    public void UsingTheDoorAndDroppingTheKeyOnItAreAnsweredByTheLevelText()
+    {
+        GameHost kHost = TestHost.newGame();
+        kHost.command("tap 1910 400");
+        runUntilLevel(kHost, 2);
+        kHost.command("wait 2");
+        kHost.command("tap 1910 400");
+        runUntilLevel(kHost, 4);
+        kHost.command("wait 0.5");
+
+        // The door's own action is Use: Scene4.use parses "open door".
+        Assert.Contains("label: The door is locked.", kHost.command("touch 1175 450 0.5"));
+        kHost.command("wait 3");
+        // The house key dragged from the strip onto the door: Scene4.useItemWith parses "unlock door".
+        Assert.Contains("label: You turn the house key in the lock.", kHost.command("touch 441 1030 0.4 1175 450"));
+        Assert.Equal(1, GameData.points());
+    }
+
+    [Fact]
     public void TheSpawnPointKeepsTheHerosPlaceAcrossTheMatchingExitArea()
     {
         TestHost.newGame();
@@ -129,7 +148,7 @@ public class PointAndClickTests
 
     private static void runUntilLevel(GameHost kHost, int nLevel)
     {
-        for (int i = 0; i < 100 && Application.loadedLevel != nLevel; i++)
+        for (int i = 0; i < 200 && Application.loadedLevel != nLevel; i++)
         {
             kHost.run(0.1f);
         }
