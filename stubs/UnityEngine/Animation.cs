@@ -78,7 +78,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Named clips. A clip asked for by a name it does not have is made on the spot as a blank clip of one second,
-    /// so missing art never stops the game; the host gives real lengths with addClip.
+    /// so missing art never stops the game.
     /// </summary>
     public class Animation : Behaviour, ITicking, IEnumerable
     {
@@ -103,17 +103,6 @@ namespace UnityEngine
                 }
                 return false;
             }
-        }
-
-        /// <summary>
-        /// host: adds (or replaces) a clip with its length in seconds; bLoop makes it play until stopped.
-        /// </summary>
-        public AnimationState addClip(string sName, float fLength, bool bLoop = false)
-        {
-            m_akStates.RemoveAll(kState => kState.name == sName);
-            AnimationState kNew = new AnimationState(sName, fLength, bLoop);
-            m_akStates.Add(kNew);
-            return kNew;
         }
 
         public bool IsPlaying(string sName)
@@ -190,7 +179,9 @@ namespace UnityEngine
                     return kState;
                 }
             }
-            return addClip(sName, BlankClipSeconds);
+            AnimationState kBlank = new AnimationState(sName, BlankClipSeconds, false);
+            m_akStates.Add(kBlank);
+            return kBlank;
         }
     }
 }

@@ -5,15 +5,10 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        /// <summary>
-        /// host: where log lines go (standard error unless the host changes it).
-        /// </summary>
-        public static TextWriter Writer = System.Console.Error;
-
-        /// <summary>
-        /// host: how many errors were logged (LogError, and exceptions inside callbacks and coroutines).
-        /// </summary>
-        public static int ErrorCount { get; private set; }
+        private static TextWriter Writer
+        {
+            get { return System.Console.Error; }
+        }
 
         public static void Log(object kMessage)
         {
@@ -27,7 +22,6 @@ namespace UnityEngine
 
         public static void LogError(object kMessage)
         {
-            ErrorCount++;
             Writer.WriteLine("Error: " + kMessage);
         }
 
