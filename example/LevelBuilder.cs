@@ -14,8 +14,8 @@ public class LevelBuilder
     private static Assembly ms_kGameAssembly = typeof(GameManager).Assembly;
 
     /// <summary>
-    /// The objects that survive level loads (DontDestroyOnLoad in their scripts), in the order the
-    /// first level that holds them creates them.
+    /// The objects that survive level loads (DontDestroyOnLoad in their scripts) and the Database
+    /// that every level holds, in the order a level creates those it does not find.
     /// </summary>
     private static readonly string[] ms_asPersistentNames = new string[] {
         "Database", "Sound", "Inventory", "Mouse", "MessageBox", "MessageHandler", "AgiInventory", "AgiInfoBar",
