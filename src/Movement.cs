@@ -123,7 +123,7 @@ public class Movement : MonoBehaviour
 	/// The tilt is derived from the yaw and is continuous across the branch: both sides give 10 at
 	/// 180 degrees and -10 at 0 and 360.
 	/// </summary>
-	protected float rotationX(float fRotationY)
+	public static float rotationX(float fRotationY)
 	{
 		// values from 180-360
 		if (fRotationY > 180.0f)
@@ -132,7 +132,7 @@ public class Movement : MonoBehaviour
 		return (0.111111f * fRotationY) - 10.0f;
 	}
 	
-	protected float rotationZ(float fRotationY)
+	public static float rotationZ(float fRotationY)
 	{
 		// values from 270 - 90
 		if (fRotationY < 90.0f)

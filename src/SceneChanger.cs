@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Watches the collision-mask colour under the hero and, when he is walked with the keyboard, takes
@@ -32,19 +31,14 @@ public class SceneChanger : MonoBehaviour
     private bool m_bWasInScreen = false;
     private bool m_bOnBrown = false;
 
-    /// <summary>
-    /// changeOnCollision of the exit colours asked for so far, by colour id.
-    /// </summary>
-    private Dictionary<int, bool> m_abChangeOnCollision = new Dictionary<int, bool>();
-
     public void initialize(GameManager kGameManager, Texture2D kCollisionMask)
     {
         m_kGameManager = kGameManager;
         m_kCollisionMask = kCollisionMask;
-        m_kCollision = kCollisionMask == null ? null : new Collision(kCollisionMask);
+        m_kCollision = new Collision(kCollisionMask);
+        m_kDatabase = new Database();
         m_kLastTouchedSpawnColor = new Color();
         m_kEntryColor = PixelCheck.GetSceneColor(GameData.spawnColor());
-        m_abChangeOnCollision.Clear();
 
         restartEntry();
     }
@@ -96,7 +90,7 @@ public class SceneChanger : MonoBehaviour
             m_bOnBrown = false;
             m_kLastTouchedSpawnColor = kSceneColor;
 
-            if (changesOnCollision(kSceneColor))
+            if (m_kDatabase.isChangeSceneColor(kSceneColor))
             {
                 leaveScene(kSceneColor);
             }
@@ -116,7 +110,7 @@ public class SceneChanger : MonoBehaviour
                 {
                     m_kLastTouchedSpawnColor = kFound;
 
-                    if (changesOnCollision(kFound))
+                    if (m_kDatabase.isChangeSceneColor(kFound))
                     {
                         leaveScene(kFound);
                     }
@@ -133,20 +127,7 @@ public class SceneChanger : MonoBehaviour
     /// </summary>
     public Color jerrodPositionColor()
     {
-        GameManager kGameManager = m_kGameManager;
-        if (kGameManager == null)
-        {
-            kGameManager = Tools.findGameObject<GameManager>("GameManager");
-        }
-
-        if (kGameManager == null || kGameManager.Jerrod == null)
-        {
-            return PixelCheck.White;
-        }
-
-        Texture2D kCollisionMask = m_kCollisionMask != null ? m_kCollisionMask : kGameManager.CollisionMask;
-
-        return maskColor(kCollisionMask, jerrodPosition(kGameManager.Jerrod));
+        return maskColor(m_kCollisionMask, jerrodPosition(m_kGameManager.Jerrod));
     }
 
     /// <summary>
@@ -161,7 +142,7 @@ public class SceneChanger : MonoBehaviour
 
     private bool isWatching()
     {
-        if (m_kGameManager == null || m_kCollision == null || !GameData.keyboardMovement())
+        if (m_kGameManager == null || !GameData.keyboardMovement())
         {
             return false;
         }
@@ -177,9 +158,8 @@ public class SceneChanger : MonoBehaviour
     }
 
     /// <summary>
-    /// Hands the exit colour to the game manager, unless it is no exit or a closed door covers the
-    /// hero. Afterwards the entry rules apply again, so a refused change is not asked for in every
-    /// frame.
+    /// Hands the exit colour to the game manager, unless it is no exit. Afterwards the entry rules
+    /// apply again, so a refused change is not asked for in every frame.
     /// </summary>
     private void leaveScene(Color kSceneColor)
     {
@@ -188,81 +168,8 @@ public class SceneChanger : MonoBehaviour
             return;
         }
 
-        if (isBlockedByDoor(Calculator.UnityToHd(jerrodPosition(m_kGameManager.Jerrod))))
-        {
-            return;
-        }
-
         restartEntry();
         m_kGameManager.changeScene(kSceneColor);
-    }
-
-    /// <summary>
-    /// True when a closed door (a use object that blocks the scene change) covers the HD position.
-    /// </summary>
-    private bool isBlockedByDoor(Vector2 kHdPosition)
-    {
-        if (m_kGameManager.Scene == null)
-        {
-            return false;
-        }
-
-        List<UseObject> akUseObjects = m_kGameManager.Scene.getUseObjects();
-        if (akUseObjects == null)
-        {
-            return false;
-        }
-
-        for (int i = 0; i < akUseObjects.Count; i++)
-        {
-            UseObject kUseObject = akUseObjects[i];
-            if (kUseObject != null && kUseObject.IsActive && kUseObject.IsBlockingSceneChange &&
-                kUseObject.BlockSceneChange.Contains(kHdPosition))
-            {
-                return true;
-            }
-        }
-
-        return false;
-    }
-
-    /// <summary>
-    /// The changeOnCollision flag of the exit colour's row for this level; false when there is no
-    /// row or no database.
-    /// </summary>
-    private bool changesOnCollision(Color kSceneColor)
-    {
-        if (m_kDatabase == null)
-        {
-            m_kDatabase = new Database();
-        }
-
-        int nColorId = m_kDatabase.colorId(kSceneColor);
-
-        bool bChange;
-        if (m_abChangeOnCollision.TryGetValue(nColorId, out bChange))
-        {
-            return bChange;
-        }
-
-        try
-        {
-            List<string> asRow = m_kDatabase.collisionColor(kSceneColor);
-            int nColumn = Defines.Database.ColorScene.OnCollisionChange;
-
-            bChange = asRow != null && asRow.Count > nColumn && asRow[nColumn] == "1";
-        }
-        catch (System.Exception e)
-        {
-            // Without a database (no "Database" object) the exit counts as one at an edge.
-            Debug.LogError("SceneChanger: no scene colour data: " + e.Message);
-            bChange = false;
-        }
-
-        // Asked once per colour and level.
-        m_abChangeOnCollision[nColorId] = bChange;
-
-        return bChange;
     }
 
     /// <summary>
@@ -298,11 +205,6 @@ public class SceneChanger : MonoBehaviour
 
     private static Color maskColor(Texture2D kCollisionMask, Vector3 kPosition)
     {
-        if (kCollisionMask == null)
-        {
-            return PixelCheck.White;
-        }
-
         Vector2 kCollisionPosition = Calculator.UnityToCollision(kPosition);
 
         return kCollisionMask.GetPixel((int)kCollisionPosition.x, (int)kCollisionPosition.y);

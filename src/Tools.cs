@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Small helpers used all over the game: finding objects by name, screen and collision-mask tests,
@@ -269,8 +270,8 @@ public static class Tools
     /// </summary>
     public static Vector3 inScreenPosition(Vector2 kHdPosition)
     {
-        float fX = clamp(kHdPosition.x, ms_fInScreenX, Defines.FullPixelWidth - ms_fInScreenX);
-        float fY = clamp(kHdPosition.y, ms_fInScreenBottom, Defines.FullPixelHeight - ms_fInScreenTop);
+        float fX = Mathf.Clamp(kHdPosition.x, ms_fInScreenX, Defines.FullPixelWidth - ms_fInScreenX);
+        float fY = Mathf.Clamp(kHdPosition.y, ms_fInScreenBottom, Defines.FullPixelHeight - ms_fInScreenTop);
 
         return Calculator.HdPixelToUnity(new Vector2(fX, fY));
     }
@@ -315,11 +316,8 @@ public static class Tools
             return;
         }
 
-        List<Vector2> akSorted = sortedByDistance(kPosition, akScreenPoints);
-        for (int i = 0; i < akSorted.Count; i++)
-        {
-            akScreenPoints[i] = akSorted[i];
-        }
+        Vector2 kOrigin = Calculator.UnityToPixel(kPosition);
+        akScreenPoints.OrderBy(kPoint => Vector2.Distance(kOrigin, kPoint)).ToArray().CopyTo(akScreenPoints, 0);
     }
 
     public static void sortPointsByDistance(Vector3 kPosition, List<Vector2> akScreenPoints)
@@ -329,7 +327,8 @@ public static class Tools
             return;
         }
 
-        List<Vector2> akSorted = sortedByDistance(kPosition, akScreenPoints);
+        Vector2[] akSorted = akScreenPoints.ToArray();
+        sortPointsByDistance(kPosition, akSorted);
         akScreenPoints.Clear();
         akScreenPoints.AddRange(akSorted);
     }
@@ -623,33 +622,6 @@ public static class Tools
         return Calculator.HdPixelToUnity(kHdPosition);
     }
 
-    private static List<Vector2> sortedByDistance(Vector3 kPosition, IEnumerable<Vector2> akScreenPoints)
-    {
-        Vector2 kOrigin = Calculator.UnityToPixel(kPosition);
-
-        List<Vector2> akSorted = new List<Vector2>(akScreenPoints);
-        List<int> anOrder = new List<int>();
-        for (int i = 0; i < akSorted.Count; i++)
-        {
-            anOrder.Add(i);
-        }
-
-        // Ties are broken by the original index, which makes the sort stable.
-        anOrder.Sort(delegate(int nA, int nB)
-        {
-            int nCompare = Vector2.Distance(kOrigin, akSorted[nA]).CompareTo(Vector2.Distance(kOrigin, akSorted[nB]));
-            return nCompare != 0 ? nCompare : nA.CompareTo(nB);
-        });
-
-        List<Vector2> akResult = new List<Vector2>();
-        for (int i = 0; i < anOrder.Count; i++)
-        {
-            akResult.Add(akSorted[anOrder[i]]);
-        }
-
-        return akResult;
-    }
-
     /// <summary>
     /// Sets the facing angle with the tilt that Movement.lookAtPosition gives it: a lean of up to
     /// 10 degrees around x and z that follows the angle.
@@ -662,37 +634,7 @@ public static class Tools
             fAngleY += 360.0f;
         }
 
-        kTransform.eulerAngles = new Vector3(tiltX(fAngleY), fAngleY, tiltZ(fAngleY));
-    }
-
-    private static float tiltX(float fAngleY)
-    {
-        if (fAngleY > 180.0f)
-        {
-            return (-0.111111f * fAngleY) + 30.0f;
-        }
-
-        return (0.111111f * fAngleY) - 10.0f;
-    }
-
-    private static float tiltZ(float fAngleY)
-    {
-        if (fAngleY < 90.0f)
-        {
-            return -0.111111f * fAngleY;
-        }
-
-        if (fAngleY > 270.0f)
-        {
-            return (-0.111111f * fAngleY) + 40.0f;
-        }
-
-        return (0.111111f * fAngleY) - 20.0f;
-    }
-
-    private static float clamp(float fValue, float fMin, float fMax)
-    {
-        return Math.Max(fMin, Math.Min(fMax, fValue));
+        kTransform.eulerAngles = new Vector3(Movement.rotationX(fAngleY), fAngleY, Movement.rotationZ(fAngleY));
     }
     #endregion
 }

@@ -13,29 +13,18 @@ using Microsoft.Data.Sqlite;
 /// </summary>
 public class dbAccess : MonoBehaviour
 {
-    /// <summary>
-    /// The comparison operators SelectWhereAnd accepts.
-    /// </summary>
-    private static readonly string[] ms_asOperators = { "=", "==", "!=", "<>", "<", "<=", ">", ">=", "LIKE" };
-
     private SqliteConnection m_kConnection = null;
 
     /// <summary>
     /// Opens the database file of that name in Application.persistentDataPath (an open one is
-    /// closed first). Throws when the file does not exist.
+    /// closed first).
     /// </summary>
     public void OpenDB(string sFileName)
     {
         CloseDB();
 
-        string sPath = System.IO.Path.Combine(Application.persistentDataPath, sFileName);
-        if (!System.IO.File.Exists(sPath))
-        {
-            throw new System.IO.FileNotFoundException("dbAccess: no database at " + sPath, sPath);
-        }
-
         SqliteConnectionStringBuilder kBuilder = new SqliteConnectionStringBuilder();
-        kBuilder.DataSource = sPath;
+        kBuilder.DataSource = System.IO.Path.Combine(Application.persistentDataPath, sFileName);
         kBuilder.Mode = SqliteOpenMode.ReadWrite;
         // Without pooling the file is released at CloseDB.
         kBuilder.Pooling = false;
@@ -59,11 +48,6 @@ public class dbAccess : MonoBehaviour
     /// </summary>
     public List<string> SelectWhereAnd(string sTable, string[] asColumns, string[] asOperators, string[] asValues)
     {
-        if (asColumns.Length != asOperators.Length || asColumns.Length != asValues.Length)
-        {
-            throw new ArgumentException("dbAccess.SelectWhereAnd: columns, operators and values differ in number");
-        }
-
         List<string> asResult = new List<string>();
 
         using (SqliteCommand kCommand = command())
@@ -72,8 +56,8 @@ public class dbAccess : MonoBehaviour
 
             for (int i = 0; i < asColumns.Length; i++)
             {
-                sSql += (i == 0 ? " WHERE " : " AND ") + quote(asColumns[i]) + " " + checkedOperator(asOperators[i]) + " @p" + i;
-                kCommand.Parameters.AddWithValue("@p" + i, parameterValue(asValues[i]));
+                sSql += (i == 0 ? " WHERE " : " AND ") + quote(asColumns[i]) + " " + asOperators[i] + " @p" + i;
+                kCommand.Parameters.AddWithValue("@p" + i, asValues[i]);
             }
 
             kCommand.CommandText = sSql + " LIMIT 1";
@@ -84,7 +68,7 @@ public class dbAccess : MonoBehaviour
                 {
                     for (int i = 0; i < kReader.FieldCount; i++)
                     {
-                        asResult.Add(text(kReader.GetValue(i)));
+                        asResult.Add(Convert.ToString(kReader.GetValue(i), CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -155,18 +139,13 @@ public class dbAccess : MonoBehaviour
         using (SqliteCommand kCommand = command())
         {
             kCommand.CommandText = "DELETE FROM " + quote(sTable) + " WHERE " + quote(sKeyColumn) + " = @p0";
-            kCommand.Parameters.AddWithValue("@p0", parameterValue(sValue));
+            kCommand.Parameters.AddWithValue("@p0", sValue);
             kCommand.ExecuteNonQuery();
         }
     }
 
     private SqliteCommand command()
     {
-        if (m_kConnection == null)
-        {
-            throw new InvalidOperationException("dbAccess: the database is not open (call OpenDB first)");
-        }
-
         return m_kConnection.CreateCommand();
     }
 
@@ -180,54 +159,17 @@ public class dbAccess : MonoBehaviour
             kCommand.CommandText = "SELECT name FROM pragma_table_info(@p0) ORDER BY cid LIMIT 1";
             kCommand.Parameters.AddWithValue("@p0", sTable);
 
-            object kName = kCommand.ExecuteScalar();
-            if (kName == null || kName is DBNull)
-            {
-                throw new ArgumentException("dbAccess: no table " + sTable);
-            }
-
-            return (string)kName;
+            return (string)kCommand.ExecuteScalar();
         }
     }
 
     /// <summary>
-    /// A table or column name in double quotes, so it is never read as SQL.
+    /// A table or column name in double quotes, so it is never read as SQL; values go in as
+    /// parameters, and the columns' numeric affinity compares a number given as text as a number.
     /// </summary>
     private static string quote(string sName)
     {
         return "\"" + sName.Replace("\"", "\"\"") + "\"";
-    }
-
-    private static string checkedOperator(string sOperator)
-    {
-        string sTrimmed = sOperator.Trim().ToUpperInvariant();
-        if (Array.IndexOf(ms_asOperators, sTrimmed) < 0)
-        {
-            throw new ArgumentException("dbAccess: operator not allowed: " + sOperator);
-        }
-
-        return sTrimmed;
-    }
-
-    /// <summary>
-    /// A value given as text goes in as a number when it is one, so it equals a number stored in a
-    /// column of any declared type.
-    /// </summary>
-    private static object parameterValue(string sValue)
-    {
-        long nValue;
-        if (long.TryParse(sValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out nValue))
-        {
-            return nValue;
-        }
-
-        double fValue;
-        if (double.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
-        {
-            return fValue;
-        }
-
-        return sValue == null ? (object)DBNull.Value : sValue;
     }
 
     private static object columnValue(object kValue)
@@ -238,15 +180,5 @@ public class dbAccess : MonoBehaviour
         }
 
         return kValue;
-    }
-
-    private static string text(object kValue)
-    {
-        if (kValue == null || kValue is DBNull)
-        {
-            return string.Empty;
-        }
-
-        return Convert.ToString(kValue, CultureInfo.InvariantCulture);
     }
 }
