@@ -77,27 +77,20 @@ public class LevelBuilder
 
     private void createPersistent(string sName)
     {
+        Component kComponent = create(sName == "Database" ? typeof(dbAccess) : ms_kGameAssembly.GetType(sName), sName);
         switch (sName)
         {
-            case "Database": create<dbAccess>(sName); break;
-            case "Sound": create<Sound>(sName); break;
             case "Inventory":
-                Inventory kInventory = create<Inventory>(sName);
+                Inventory kInventory = (Inventory)kComponent;
                 kInventory.m_kPreviousButtonStyle.normal.background = blank("inventory_previous", 60, 100);
                 kInventory.m_kNextButtonStyle.normal.background = blank("inventory_next", 60, 100);
                 kInventory.m_kOptionsButtonStyle.normal.background = blank("inventory_options", 100, 100);
                 break;
             case "Mouse":
-                Mouse kMouse = create<Mouse>(sName);
-                kMouse.m_akIcons = new Texture2D[] { blank("cursor_normal", 32, 32), blank("cursor_shine", 32, 32), blank("cursor_change_scene", 32, 32) };
+                ((Mouse)kComponent).m_akIcons = new Texture2D[] { blank("cursor_normal", 32, 32), blank("cursor_shine", 32, 32), blank("cursor_change_scene", 32, 32) };
                 break;
-            case "MessageBox": create<MessageBox>(sName); break;
-            case "MessageHandler": create<MessageHandler>(sName); break;
-            case "AgiInventory": create<AgiInventory>(sName); break;
-            case "AgiInfoBar": create<AgiInfoBar>(sName); break;
-            case "ItemInspector": create<ItemInspector>(sName); break;
             case "Menu":
-                Menu kMenu = create<Menu>(sName);
+                Menu kMenu = (Menu)kComponent;
                 kMenu.m_akBackgrounds = new Texture2D[] { blank("menu_background", 1920, 1080) };
                 kMenu.m_akTutorialEnglish = blanks("tutorial_english", 3, 1200, 600);
                 kMenu.m_akTutorialGerman = blanks("tutorial_german", 3, 1200, 600);
@@ -116,10 +109,6 @@ public class LevelBuilder
                 kMenu.m_kComboBoxBackgroundStyle.normal.background = blank("menu_combo_background", 400, 200);
                 kMenu.m_kTextFieldStyle.normal.background = blank("menu_text_field", 800, 60);
                 break;
-            case "CaptionBar": create<CaptionBar>(sName); break;
-            case "ChoiceDialog": create<ChoiceDialog>(sName); break;
-            case "InfoBox": create<InfoBox>(sName); break;
-            case "InfoImage": create<InfoImage>(sName); break;
         }
     }
 

@@ -5,20 +5,18 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// One clip of an Animation: playing advances time by deltaTime * speed; a clip that does not loop stops at its
-    /// end (or at 0 when it plays backwards) and rewinds.
+    /// One clip of an Animation: playing advances time by deltaTime * speed; the clip stops at its end (or at 0 when
+    /// it plays backwards) and rewinds.
     /// </summary>
     public class AnimationState
     {
         private readonly string m_sName;
         private readonly float m_fLength;
-        internal readonly bool m_bLoop;
 
-        internal AnimationState(string sName, float fLength, bool bLoop)
+        internal AnimationState(string sName, float fLength)
         {
             m_sName = sName;
             m_fLength = fLength;
-            m_bLoop = bLoop;
             speed = 1f;
         }
 
@@ -51,15 +49,7 @@ namespace UnityEngine
                 return;
             }
             time += fSeconds * speed;
-            if (m_bLoop && m_fLength > 0f)
-            {
-                time %= m_fLength;
-                if (time < 0f)
-                {
-                    time += m_fLength;
-                }
-            }
-            else if ((speed > 0f && time >= m_fLength) || (speed < 0f && time <= 0f))
+            if ((speed > 0f && time >= m_fLength) || (speed < 0f && time <= 0f))
             {
                 enabled = false;
                 time = 0f;
@@ -68,7 +58,7 @@ namespace UnityEngine
 
         internal AnimationState copy()
         {
-            AnimationState kCopy = new AnimationState(m_sName, m_fLength, m_bLoop);
+            AnimationState kCopy = new AnimationState(m_sName, m_fLength);
             kCopy.speed = speed;
             kCopy.time = time;
             kCopy.enabled = enabled;
@@ -179,7 +169,7 @@ namespace UnityEngine
                     return kState;
                 }
             }
-            AnimationState kBlank = new AnimationState(sName, BlankClipSeconds, false);
+            AnimationState kBlank = new AnimationState(sName, BlankClipSeconds);
             m_akStates.Add(kBlank);
             return kBlank;
         }
