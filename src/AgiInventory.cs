@@ -68,12 +68,17 @@ public class AgiInventory : MonoBehaviour {
 
         Item kItem = m_akItems[m_nSelectedItem];
 
-		if (kItem != null) {
+		if (kItem != null && kItem.getSlotType () != SlotType.Empty) {
 			m_kItemInspector.show (kItem);
 		}
 	}
 
     private bool pressedArrowKey () {
+        // With no items before the first empty slot the selection stays at 0.
+        if (m_nLastIndex < 0) {
+            return Input.GetKeyDown (KeyCode.LeftArrow) || Input.GetKeyDown (KeyCode.RightArrow) || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow);
+        }
+
         // left key
         if (Input.GetKeyDown (KeyCode.LeftArrow)) {
             m_nSelectedItem = (m_nSelectedItem == 0) ? m_nLastIndex : m_nSelectedItem - 1;
@@ -141,6 +146,7 @@ public class AgiInventory : MonoBehaviour {
         m_bIsVisible                = false;
         m_kPressedKey               = KeyCode.None;
         m_nLastIndex                = 0; 
+        m_nSelectedItem             = 0;
 
         m_kGameManager.Gamestate =  GameState.Running;
     }
