@@ -72,7 +72,7 @@ public class AnimalCollector {
             Rect    kFootRect      = kAnimal.footRect ();
             
             // A zero-size default Rect means the animal has no foot rect, so it is left out.
-            if (kFootRect != new Rect ()) {
+            if (kFootRect != new Rect () && !kDictPosAndRect.ContainsKey (kPixelPosition)) {
                 kDictPosAndRect.Add (kPixelPosition, kFootRect);
             }
         }

@@ -238,8 +238,9 @@ public class NPCSpawner : MonoBehaviour
 						
 			Rect kFootRect = kNPC.footRect();
 			
-			// Keyed by position; two characters at the exact same spot would throw.
-			akPositions.Add(kPosition, kFootRect);
+			// Keyed by position; a second character at the exact same spot is skipped.
+			if (!akPositions.ContainsKey(kPosition))
+				akPositions.Add(kPosition, kFootRect);
 		} 
 				
 		return akPositions;
