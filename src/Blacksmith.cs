@@ -65,6 +65,7 @@ public class Blacksmith : NPC
         // Also stops a running moveAround, so the walk and the hammer sound loop are not restarted
         // while he talks.
         StopAllCoroutines();
+		m_kGameManager.Sound.stop("HammerOnIron", .2f);
 
         StartCoroutine(resumeWork());
     }
