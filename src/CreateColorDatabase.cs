@@ -193,8 +193,8 @@ public class CreateColorDatabase : MonoBehaviour
 		int x = 0;
 		int y = 0;
 		
-		int nTop = nStartY;
-		int nBottom = nStartY;
+		int nTop = kTexture.height;
+		int nBottom = 0;
 		int nLeft = nStartX;
 		int nRight = nStartX;
 		
