@@ -4,6 +4,7 @@ public class DebugParserValues : MonoBehaviour {
 
     private bool m_bVisible;
     float m_fPositionX = 15.0f;
+    private Texture2D m_kBackground;
 
     public DebugParserValues() { }
     
@@ -17,7 +18,7 @@ public class DebugParserValues : MonoBehaviour {
     
     /// <summary>
     /// Draws each parser condition with its value, 20 px apart. The black background texture is
-    /// rebuilt on every GUI call.
+    /// built once and reused on every GUI call.
     /// </summary>
     private void OnGUI()
     {
@@ -35,9 +36,13 @@ public class DebugParserValues : MonoBehaviour {
             akColors[i] = Color.black;
         }
 
-        Texture2D kBackground = new Texture2D(200, 25);
-        kBackground.SetPixels(akColors);
-        kBackground.Apply();
+        if (m_kBackground == null)
+        {
+            m_kBackground = new Texture2D(200, 25);
+            m_kBackground.SetPixels(akColors);
+            m_kBackground.Apply();
+        }
+        Texture2D kBackground = m_kBackground;
 
         GUIStyle kStyle = new GUIStyle();
         kStyle.normal.background = kBackground;
