@@ -15,6 +15,8 @@ public class GameDesigner : MonoBehaviour
 	public Texture2D[] m_akPositionedTextures = new Texture2D[]{};
 	public Texture2D[] m_akNotVisibleFrontTextures = new Texture2D[]{};
 
+	private int m_nFilledTextures = 0;
+
 	private void Awake()
 	{
 		Timer kTimer = new Timer();
@@ -56,26 +58,19 @@ public class GameDesigner : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Appends akTextures after the entries already filled, counting non-null slots to find the
-	/// offset. A null texture inside an earlier array would shrink that count and let a later array
-	/// overwrite entries.
+	/// Appends akTextures after the entries already filled, using the number of slots filled so far
+	/// as the offset, so null textures in earlier arrays keep their slots.
 	/// </summary>
 	private void fillTexture(Texture2D[] akTextureToFill, Texture2D[] akTextures)
 	{
-		int nCountEmptyTextures = 0;
-
-		for (int i = 0; i < akTextureToFill.Length; i++)
-		{
-			if (akTextureToFill[i] != null)
-			{
-				nCountEmptyTextures++;
-			}
-		}
+		int nCountEmptyTextures = m_nFilledTextures;
 
 		for (int i = 0; i < akTextures.Length; i++)
 		{
 			akTextureToFill[i + nCountEmptyTextures] = akTextures[i];
 		}
+
+		m_nFilledTextures += akTextures.Length;
 	}
 
 	private void planePositioning()
