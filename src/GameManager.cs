@@ -685,7 +685,7 @@ public class GameManager: MonoBehaviour
             }
             else
             {
-                m_eGameState = GameState.Running;
+                setGameState(GameState.Running);
                 m_ePauseState = PauseState.None;    
             }
             

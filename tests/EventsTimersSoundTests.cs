@@ -87,6 +87,20 @@ public class EventsTimersSoundTests
     }
 
     [Fact]
+    public void AnExitColourWithoutALevelLeavesTheTimersRunning()
+    {
+        GameHost kHost = TestHost.newGame();
+        float fBefore = Timings.GoldRushTimer.timeElapsedInSeconds();
+
+        // The floor's colour is no exit colour.
+        Tools.findGameObject<GameManager>("GameManager").changeScene(PixelCheck.White);
+        kHost.command("wait 2");
+
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.True(Timings.GoldRushTimer.timeElapsedInSeconds() > fBefore + 1.5f);
+    }
+
+    [Fact]
     public void ASavedGameKeepsTheGoldRushTimer()
     {
         GameHost kHost = TestHost.newGame();
