@@ -153,6 +153,15 @@ internal class If {
         // 999.
         int nValue = System.Convert.ToInt32(kNumber);
         int nParameterValue = kParameter.value(key);
+        if (kOperator.Contains(">=")) {
+            return nParameterValue >= nValue;
+        }
+        if (kOperator.Contains("<=")) {
+            return nParameterValue <= nValue;
+        }
+        if (kOperator.Contains("!=")) {
+            return nParameterValue != nValue;
+        }
         if (kOperator.Contains("=")) {
             return nParameterValue == nValue;
         }
