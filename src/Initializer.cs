@@ -124,7 +124,9 @@ public class Initializer : MonoBehaviour
         bool successfulCopy = true;
 
         // we have to update the copy whenever the original file has been changed
-        if (!File.Exists(filepath) || File.GetLastWriteTimeUtc(pathToFile) > File.GetLastWriteTimeUtc(filepath))
+        // inside a package the time of the package itself stands for the time of the original file
+        DateTime kSourceTime = pathToFile.Contains("://") ? File.GetLastWriteTimeUtc(Application.dataPath) : File.GetLastWriteTimeUtc(pathToFile);
+        if (!File.Exists(filepath) || kSourceTime > File.GetLastWriteTimeUtc(filepath))
         {
             // if on android we have to get the file before we can copy it
             if (pathToFile.Contains("://"))
