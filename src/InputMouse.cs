@@ -576,6 +576,7 @@ public class InputMouse
                     continue;
                 }
                 m_sCurrentObject = "Scene_" + imageParts[0] + "_Use";
+                m_sHoveredAnimal = string.Empty;
                 m_bHoveredBlockade = true;
                 m_unHoveredObject = 1;
                 return true;
