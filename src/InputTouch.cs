@@ -620,6 +620,7 @@ public class InputTouch
                     // A blockade's use area is reported as a use object named from the first part
                     // of its GameObject name.
                     m_sCurrentObject = "Scene_" + asSplit[0] + "_Use";
+                    m_sHoveredAnimal = string.Empty;
                 
                     m_bHoveredBlockade = true;
                     m_unHoveredObject = 1; // GemachtButMayOverwritenFromChecks!!!
