@@ -553,6 +553,10 @@ public class Inventory : MonoBehaviour
                     nSecond++;
                     i++;
                 }
+                if (nSecond == m_akItems.Length)
+                {
+                    m_akItems[i] = new Item();
+                }
                 break;
             }
         }
