@@ -25,7 +25,7 @@ public class LoadingMenu : SubMenu
         string text = string.Empty;
         text = Application.persistentDataPath;
         text += "/Gold Rush! Anniversary/Saves/";
-        // Every file name must be a plain integer, or Convert.ToInt32 throws.
+        // File names that are not plain integers are skipped.
         string[] files = System.IO.Directory.GetFiles(string.Empty + text, "*");
         SaveGame saveGame = new SaveGame();
         int num = 0;
@@ -38,8 +38,8 @@ public class LoadingMenu : SubMenu
             int num2 = value.LastIndexOf(value2);
             string text2 = value.Substring(num2 + 1);
             UnityEngine.Debug.Log("Number_FileName: " + text2);
-            int num3 = System.Convert.ToInt32(text2);
-            if (num3 > num)
+            int num3;
+            if (int.TryParse(text2, out num3) && num3 > num)
             {
                 num = num3;
             }

@@ -23,8 +23,7 @@ public class SaveMenu : SubMenu
 			sPath = Application.persistentDataPath;
 			sPath += "/Gold Rush! Anniversary/Saves/";
 		
-		// Every file name in the save folder must be an integer slot number; any other name makes
-		// Convert.ToInt32 throw.
+		// File names that are not plain integers are skipped.
 		string[] files = Directory.GetFiles(string.Empty + sPath, "*");
 
 		SaveGame kSaveGame = new SaveGame();
@@ -42,9 +41,9 @@ public class SaveMenu : SubMenu
 				// hack for mac, maybe
 				continue;
 			}
-			int tempInt = System.Convert.ToInt32(secondHalf);
+			int tempInt;
 			
-			if(tempInt > counter)
+			if(int.TryParse(secondHalf, out tempInt) && tempInt > counter)
 			{
 				counter = tempInt;	
 			}		

@@ -83,6 +83,20 @@ public class MenuAndSaveTests
         Assert.Contains(kHost.screenLines(), s => Regex.IsMatch(s, @"^selectiongrid: Pier \d{4}-\d\d-\d\d \d\d:\d\d"));
     }
 
+    [Fact]
+    public void AFileThatIsNoSlotInTheSavesFolderLeavesTheSaveAndLoadMenusWorking()
+    {
+        GameHost kHost = TestHost.newGame();
+        string sSaves = Application.persistentDataPath + "/Gold Rush! Anniversary/Saves/";
+        Directory.CreateDirectory(sSaves);
+        File.WriteAllText(sSaves + "notes.txt", "");
+
+        saveInFirstSlot(kHost, "Pier");
+        kHost.command("click Load Game");
+
+        Assert.Contains(kHost.screenLines(), s => s.StartsWith("selectiongrid: Pier "));
+    }
+
     /// <summary>
     /// Every field of the saved game, saved in one run and loaded in a new run on the same data
     /// folder after a new game there has reset them. Scene values and NPCs stay empty: level 1's
