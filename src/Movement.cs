@@ -21,9 +21,11 @@ public class Movement : MonoBehaviour
 
 	public virtual void stop()
 	{
+		if (m_bPreventInteractionWhileMoving)
+			GameData.preventInteraction(false);
 		m_bPreventInteractionWhileMoving = false;
 		// Stopping the coroutines skips the end of moveObject, so the interaction flag is cleared
-		// here.
+		// and interaction is re-enabled here.
 		StopAllCoroutines();
 	}
 	

@@ -26,7 +26,7 @@ public class MovementCharacter : Movement
 			m_eMovementState = MovementState.Idle;
 			// Ends every coroutine on this component, including walks and turns.
 			StopAllCoroutines();
-			StopAllCoroutines();
+			base.stop();
 		}
 
 		public override void pause()

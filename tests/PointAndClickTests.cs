@@ -135,6 +135,27 @@ public class PointAndClickTests
         Assert.DoesNotContain("button: Resume game", kHost.screenLines());
     }
 
+    /// <summary>
+    /// The hero's walk into a level blocks the controls until he arrives; a scene change or a load
+    /// that stops the walk first gives them back.
+    /// </summary>
+    [Fact]
+    public void StoppingTheWalkIntoALevelGivesTheControlsBack()
+    {
+        GameHost kHost = TestHost.newGame();
+        Jerrod kJerrod = gameManager().Jerrod;
+        kJerrod.Movement.preventInteractionWhileMoving();
+        gameManager().StartCoroutine(kJerrod.Movement.moveTo(Calculator.HdPixelToUnity(new Vector2(750, 400))));
+        kHost.command("wait 0.5");
+
+        kJerrod.stopMovement();
+
+        Assert.False(GameData.preventInteraction());
+        kHost.command("tap 1500 400");
+        kHost.command("wait 6");
+        Assert.True(Vector2.Distance(new Vector2(1500, 400), hero()) < 20, "the hero walks to the tap: " + hero());
+    }
+
     private static GameManager gameManager()
     {
         return Tools.findGameObject<GameManager>("GameManager");
