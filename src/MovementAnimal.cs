@@ -85,7 +85,7 @@ public class MovementAnimal : MovementCharacter {
             return;
         }
 
-        // Already at the target means it has nothing to turn towards; it only unpauses.
+        // Already at the target means it has nothing to turn towards; it only unlocks its tiles and unpauses.
         if (m_kTransform.position != m_kTargetPosition) {
 			if (!m_kCharacter.IsTalking) {
 				StartCoroutine(startLookAt(m_kTargetPosition));
@@ -95,6 +95,8 @@ public class MovementAnimal : MovementCharacter {
                 m_kGameManager.AStarMouseMovement.lockTiles(m_kCharacter.footRect(), false);
             m_bPaused = false;
 		} else {
+			if(m_kCharacter.CanWalk)
+                m_kGameManager.AStarMouseMovement.lockTiles(m_kCharacter.footRect(), false);
 			m_bPaused = false;
 		}
     }
@@ -158,8 +160,10 @@ public class MovementAnimal : MovementCharacter {
 				break;
 		}
 
-		// The path can still be null if every getWaypoints call returned null.
-		if (m_akNextWaypoints != null && m_akNextWaypoints.Count > 0) {
+		// The path is left empty if every getWaypoints call returned null.
+		if (m_akNextWaypoints == null)
+			m_akNextWaypoints = new List<Tile>();
+		if (m_akNextWaypoints.Count > 0) {
 			m_nWaypoint = 0;
 			// Walks to the first tile here; moveWithTiles increments the index before using it, so
 			// it carries on from index 1.
@@ -180,8 +184,10 @@ public class MovementAnimal : MovementCharacter {
 
 		m_nWaypoint = 0;
 		m_akNextWaypoints = m_kAStarMovement.getWaypoints(kStartPoint, kScreenPoint);
+		if (m_akNextWaypoints == null)
+			m_akNextWaypoints = new List<Tile>();
 
-		// Unlike moveToJerrod, a null result is not checked here.
+		// A null result is treated as an empty path.
 		if (m_akNextWaypoints.Count <= 0)
 		{
 			Debug.LogError("MovementNpc: Waypoint Not Reachable");
@@ -218,6 +224,8 @@ public class MovementAnimal : MovementCharacter {
 
 		// Overwrites the current path as a side effect.
 		m_akNextWaypoints = m_kAStarMovement.getWaypoints(kStartPoint, kPixelPoint);
+		if (m_akNextWaypoints == null)
+			m_akNextWaypoints = new List<Tile>();
 		if (m_akNextWaypoints.Count >= 1)
 		{
 			return true;
