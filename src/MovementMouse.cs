@@ -490,7 +490,7 @@ public class MovementMouse : MovementCharacter
         int nPosition = 0;
         while (nPosition < akConversationPositions.Length)
         {
-            m_akNextWaypoints   = m_kAStarMovement.getWaypoints(kPlayerPoint, akConversationPositions[nPosition]);
+            m_akNextWaypoints   = m_kAStarMovement.getWaypoints(kPlayerPoint, akConversationPositions[nPosition]) ?? new List<Tile>();
             if (m_akNextWaypoints.Count >= 1)
             {
                 break;
@@ -533,7 +533,7 @@ public class MovementMouse : MovementCharacter
         // Conversation positions are tried nearest first. The first one with a path is used.
         while (nPosition < akConversationPositions.Length)
         {
-            m_akNextWaypoints = m_kAStarMovement.getWaypoints(kPlayerPoint, akConversationPositions[nPosition]);
+            m_akNextWaypoints = m_kAStarMovement.getWaypoints(kPlayerPoint, akConversationPositions[nPosition]) ?? new List<Tile>();
             if (m_akNextWaypoints.Count >= 1)
             {
                 break;

@@ -110,8 +110,8 @@ public class MovementNpc : MovementCharacter
         if (!m_bPaused)
         { return; }
 
-        // Only an NPC with somewhere left to walk turns back toward its target and frees its
-        // tiles; one already at its target just clears the pause.
+        // Only an NPC with somewhere left to walk turns back toward its target; either way its
+        // locked tiles are freed and the pause is cleared.
         if (m_kTransform.position != m_kTargetPosition)
         {
             if (!m_kCharacter.IsTalking)
@@ -127,6 +127,10 @@ public class MovementNpc : MovementCharacter
         }
         else
         {
+            if (m_kCharacter.CanWalk)
+            {
+                m_kGameManager.AStarMouseMovement.lockTiles(m_kCharacter.footRect(), false);
+            }
             m_bPaused = false;
         }
     }
@@ -183,8 +187,12 @@ public class MovementNpc : MovementCharacter
             }
         }
 
-        // When every search fails the list can be left null here, which isTileMovementFinished
-        // would not accept.
+        // When every search fails the list can be left null here, so it is reset to an empty
+        // list that isTileMovementFinished accepts.
+        if (m_akNextWaypoints == null)
+        {
+            m_akNextWaypoints = new List<Tile>();
+        }
         if (m_akNextWaypoints != null)
         {
             if (m_akNextWaypoints.Count > 0)
@@ -204,7 +212,7 @@ public class MovementNpc : MovementCharacter
 
         Vector2 kStartPoint = Calculator.UnityToPixel(m_kTransform.position);
         m_nWaypoint = 0;
-        m_akNextWaypoints = m_kAStarMovement.getWaypoints(kStartPoint, kScreenPoint);
+        m_akNextWaypoints = m_kAStarMovement.getWaypoints(kStartPoint, kScreenPoint) ?? new List<Tile>();
         // An empty path only logs an error and ends the walk.
         if (m_akNextWaypoints.Count <= 0)
         {
@@ -241,7 +249,7 @@ public class MovementNpc : MovementCharacter
     {
         Vector2 kStartPoint = Calculator.UnityToPixel(m_kTransform.position);
         // The found path is stored as the current waypoint list as a side effect.
-        m_akNextWaypoints = m_kAStarMovement.getWaypoints(kStartPoint, kPixelPoint);
+        m_akNextWaypoints = m_kAStarMovement.getWaypoints(kStartPoint, kPixelPoint) ?? new List<Tile>();
         if (m_akNextWaypoints.Count >= 1)
         {
             return true;
