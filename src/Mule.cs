@@ -315,7 +315,7 @@ public class Mule : Animal
 
     public void free()
     {
-        Movement.StopAllCoroutines();
+        stopAllCoroutines();
         status(Status.Follow);
         ParserValues.removeCityCondition("Tied"+gameObject.name);
 
@@ -333,7 +333,7 @@ public class Mule : Animal
     public void tieAtBar()
     {
         status(Status.TiedAtBar);
-        Movement.StopAllCoroutines();
+        stopAllCoroutines();
         ParserValues.removeCityCondition("Tied"+gameObject.name);
         m_nTiedAtBarScene = Application.loadedLevel;
         m_kTiedAtBarPosition = gameObject.transform.position;
@@ -345,7 +345,7 @@ public class Mule : Animal
     public void tieInBarn()
     {
         status(Status.TiedInBarn);
-        Movement.StopAllCoroutines();
+        stopAllCoroutines();
         GameData.MuleName = string.Empty;
         GameData.TiedInBarnMuleName = gameObject.name;
         m_nTiedInBarnScene = Application.loadedLevel;
