@@ -161,8 +161,8 @@ public class NPC : Character
 			// HdPixelToUnity conversion of a waypoint; otherwise the walk restarts at waypoint 0.
 			int nCurrentWaypoint = loadWaypointIndex(m_kMovement.TargetPosition);
 			
-			// m_nWaypointIndex is not set here, so moveWithWaypoints starts from its current
-			// value, 0 on a fresh object.
+			// m_nWaypointIndex is set here, so moveWithWaypoints resumes from the matched waypoint.
+			m_nWaypointIndex = nCurrentWaypoint;
 			m_kMovement.Waypoint = nCurrentWaypoint;
 			StartCoroutine(moveWithWaypoints());	
 		}
