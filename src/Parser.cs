@@ -39,8 +39,7 @@ public abstract class Parser
         string[] asEntriesNew = new string[21];
         for (int i = 21; i < asEntries.Length; i++)
         {
-            // A row is flushed when the next one starts, so the final row of the table is never
-            // added by this loop.
+            // A row is flushed when the next one starts; the final row is added after the loop.
             if ((i % 21) == 0 && i != 21)
             {
                 nColoumn = 0;
@@ -53,6 +52,10 @@ public abstract class Parser
 
             nColoumn++;
 
+        }
+        if (nColoumn > 0)
+        {
+            addRow(asEntriesNew, nBlock);
         }
     }
 
