@@ -55,7 +55,8 @@ public class Scene : MonoBehaviour
 			GameData.preventInteraction(false);
 		}
 		
-		m_kGameManager.Jerrod.Animation.MeshNode.transform.localPosition = new Vector3(0.0f, -1.2f, 0.0f);
+		if(m_kGameManager.Jerrod != null)
+			m_kGameManager.Jerrod.Animation.MeshNode.transform.localPosition = new Vector3(0.0f, -1.2f, 0.0f);
 		
 		GameData.CharacterMinSize = m_fCharacterMinSize;
 		GameData.CharacterMaxSize = m_fCharacterMaxSize;
