@@ -117,7 +117,7 @@ public class Scene16 : Scene  {
         } else {
             if(Defines.Scene16.ShortmanInsideRect.Contains(m_kGameManager.Jerrod.getHdPosition())) {
                 // Inside the hutch, talking always leads to a purchase, even if a ticket is held.
-                // The walk-in path below shows the ticket instead.
+                // The walk-in path below shows the ticket instead when one is held.
                 m_kGameManager.ParserInput.parse("buy ticket");
             } else {
                 StartCoroutine(moveIntoHutch());
@@ -176,7 +176,11 @@ public class Scene16 : Scene  {
     private IEnumerator moveIntoHutch() {
         yield return StartCoroutine(m_kGameManager.Jerrod.MovementMouse.startHd(Defines.Scene16.InsideHutchPosition));
 
-        m_kGameManager.ParserInput.parse("show ticket");
+        if(ParserValues.Items.Contains(Defines.Items.Names[2])) {
+            m_kGameManager.ParserInput.parse("show ticket");
+        } else {
+            m_kGameManager.ParserInput.parse("buy ticket");
+        }
     }
 
     private IEnumerator moveInFrontOfHutch(bool bShowTicket) {
