@@ -8,6 +8,7 @@ public class Scene20 : Scene
 {
     private Timer m_kBirdSingingTimer = new Timer();
     private int m_nBirdSingingTime;
+    private bool m_bChangingScene = false;
 
     public Scene20()
     {
@@ -77,8 +78,9 @@ public class Scene20 : Scene
             Vector2 kHdPosition = AspectRatioEnforcer.getTouchPosition(0);
             kHdPosition = Calculator.ScreenToHd(kHdPosition);
 
-            if (Defines.Scene20.ChangeSceneRect.Contains(kHdPosition) == true)
+            if (m_bChangingScene == false && Defines.Scene20.ChangeSceneRect.Contains(kHdPosition) == true)
             {
+                m_bChangingScene = true;
                 StartCoroutine(changeScene());
             }
         }
