@@ -142,7 +142,7 @@ public class Scene4 : Scene
 				m_kNPCSpawner.spawnWithPosition<Carriage2>(nIndex, m_akQueueNpcs[nIndex], m_afQueueTargetPositions[nCount], m_anQueueSpawnIndexes[nCount]);
 				m_kCarriageTimer.stop();
 			}
-			else if(nIndex == 3) {
+			else if(nIndex == 4) {
 				m_kNPCSpawner.spawnWithPosition<Estateman>(nIndex, m_akQueueNpcs[nIndex], m_afQueueTargetPositions[nCount], m_anQueueSpawnIndexes[nCount]);
 				m_kEstatemanTimer.stop();
 			}
