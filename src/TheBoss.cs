@@ -52,5 +52,9 @@ public class TheBoss : SittingNpc
     protected override void FixedUpdate()
     {
         base.FixedUpdate();
+        if (m_bLookDown)
+        {
+            lookDown();
+        }
     }
 }
