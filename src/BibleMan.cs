@@ -20,7 +20,7 @@ public class BibleMan : NPC {
         m_bCanWalk = false;
         m_bCanSave = false;
         // Once item 28 is held, he starts out relaxed and without the bible.
-        if (new ItemHandler().hasItem(28))
+        if (new ItemHandler().hasItem(Defines.Items.BibleId))
         {
             giveBible();
             m_kAnimation.MeshNode.animation.Play("BibleMan_Relaxing");

@@ -98,7 +98,7 @@ public class BirdRoom12 : Animal
     {
         // Usable only while caged and while the player does not hold item 39 of
         // Defines.Items.Names.
-        if (ParserValues.getCondition("BirdInsideCage") && !ParserValues.Items.Contains(Defines.Items.Names[39]))
+        if (ParserValues.getCondition("BirdInsideCage") && !ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.AerogrammId]))
             return true;
 
         return false;

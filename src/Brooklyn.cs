@@ -74,8 +74,8 @@ public class Brooklyn : City
 		// frame while this holds.
 		if(Timings.ShipTimer.IsRunning && 
 		   Timings.ShipTimer.timeElapsedInMinutes() >= 21.0f && 
-		   !m_kItemHandler.hasItem(26) && 
-		   !m_kItemHandler.hasItem(27) &&
+		   !m_kItemHandler.hasItem(Defines.Items.CapeHornTicketId) && 
+		   !m_kItemHandler.hasItem(Defines.Items.PanamaTicketId) &&
 		   Application.loadedLevel != 3)
 		{
 			ParserValues.addCityCondition("ShipLeft");								

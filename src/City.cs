@@ -91,7 +91,7 @@ public class City : MonoBehaviour
 		{
             // Adds item 9 and one point, then plays both sounds. No check here stops this from
             // running twice.
-            new ItemHandler().addItem(9, 1);
+            new ItemHandler().addItem(Defines.Items.FlakeId, 1);
             GameData.addPoints(1);
 
 			m_kGameManager.Sound.playSfx ("RemoveStamp", false, 0.3f);
@@ -99,7 +99,7 @@ public class City : MonoBehaviour
 		}
 		else if (sEvent == "OpenEnvelope")
 		{
-			new ItemHandler().addItem(7, 1);
+			new ItemHandler().addItem(Defines.Items.LetterId, 1);
 		}
 		else if (sEvent == "ShowItemLetter")
 		{

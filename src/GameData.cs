@@ -281,7 +281,7 @@ public static class GameData
 		m_nMoney += nMoney;
 		
 		// The money item quantity is updated only when the hero already holds item 1.
-		if (new ItemHandler().hasItem(1))
+		if (new ItemHandler().hasItem(Defines.Items.MoneyID))
 		{
 			m_kGameManager.Inventory.item(1).quantity(m_nMoney);
 		}

@@ -237,8 +237,8 @@ public class Menu : MonoBehaviour
 		ParserValues.clearCity();
 		ParserValues.clearConditions();
 		
-		kItemHandler.addItem(1, 15);
-		kItemHandler.addItem(0, 1);
+		kItemHandler.addItem(Defines.Items.MoneyID, Defines.Items.StartMoney);
+		kItemHandler.addItem(Defines.Items.KeyID, 1);
 		ParserValues.addCityCondition("Brooklyn");
 		ParserValues.addCityCondition("NewGame");
 

@@ -52,15 +52,15 @@ public class Mine : City
     {
         Debug.Log("UseItem: " + sItem + " WithItem: " + sClickedItem);
         // Item 34 on 19 works only in this order; 47 and 45 work in either order.
-        if (sItem == Defines.Items.Names[34] && 
-            sClickedItem == Defines.Items.Names[19])
+        if (sItem == Defines.Items.Names[Defines.Items.MatchesId] && 
+            sClickedItem == Defines.Items.Names[Defines.Items.LanternId])
         {
             m_kGameManager.ParserInput.parse("light lantern");
         }
-        else if ((sItem == Defines.Items.Names[47] &&
-                 sClickedItem == Defines.Items.Names[45]) ||
-                 (sClickedItem == Defines.Items.Names[47] &&
-                 sItem == Defines.Items.Names[45]))
+        else if ((sItem == Defines.Items.Names[Defines.Items.StringHotelId] &&
+                 sClickedItem == Defines.Items.Names[Defines.Items.MagnetId]) ||
+                 (sClickedItem == Defines.Items.Names[Defines.Items.StringHotelId] &&
+                 sItem == Defines.Items.Names[Defines.Items.MagnetId]))
                  {
                      // Outside level 148 the combination is ignored.
                      if(Application.loadedLevel != 148)

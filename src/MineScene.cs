@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Mine scene: using the item at Defines.Items.Names[11] on a wall walks the hero to a walkable
-/// spot and picks there for gold.
+/// Mine scene: using the pick on a wall walks the hero to a walkable spot and picks there for
+/// gold.
 /// </summary>
 public class MineScene : Scene
 {
@@ -55,7 +55,7 @@ public class MineScene : Scene
 	
 	public override void useItemWith(string sItem, string sObject)
 	{
-		if (sItem == Defines.Items.Names[11] && (sObject == "wall" || sObject == "wall1" || sObject == "wall2" || sObject == "wall3" || sObject == "wall4" || sObject == "wall5"))
+		if (sItem == Defines.Items.Names[Defines.Items.PickId] && (sObject == "wall" || sObject == "wall1" || sObject == "wall2" || sObject == "wall3" || sObject == "wall4" || sObject == "wall5"))
         {
 			StartCoroutine(moveToWallAndPick(m_kGameManager.InputTouch.ReleasedItemPosition));
         }
@@ -206,15 +206,15 @@ public class MineScene : Scene
 		ParserValues.addCityCondition("TookGold" + nGold.ToString());
 		
 		ItemHandler kItem = new ItemHandler();
-		// Item 48 is added with 41 only the first time. GameData gold is credited 41 either way.
-		if (!m_kGameManager.Inventory.hasItem(48))
+		// The gold item is added only the first time. GameData gold is credited either way.
+		if (!m_kGameManager.Inventory.hasItem(Defines.Items.GoldId))
 		{
-			kItem.addItem(48, 41);
-			GameData.addGold(41);
+			kItem.addItem(Defines.Items.GoldId, Defines.Items.GoldPerPick);
+			GameData.addGold(Defines.Items.GoldPerPick);
 		}
 		else
 		{
-			GameData.addGold(41);
+			GameData.addGold(Defines.Items.GoldPerPick);
 		}
 	}
 	

@@ -151,7 +151,7 @@ public class Postman : NPC
     yield return StartCoroutine(m_kMovement.moveToHd(Defines.Postman.BarWaypoints[nBarWaypoint]));
 
     // Check if the letter is on the desk
-    if(ParserValues.getCondition("LetterArrived") && !ParserValues.getCondition("LetterOnTable") && !ParserValues.Items.Contains(Defines.Items.Names[8]))
+    if(ParserValues.getCondition("LetterArrived") && !ParserValues.getCondition("LetterOnTable") && !ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.EnvelopeId]))
     {     
       m_kAnimation.start("TakeStand", false);
 

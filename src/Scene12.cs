@@ -29,13 +29,13 @@ public class Scene12 : Scene
         ItemHandler kItemHandler = new ItemHandler();
         // Items already held are removed from the room so they cannot be taken twice; the coin
         // also goes once it has been used.
-        if (kItemHandler.hasItem(45))
+        if (kItemHandler.hasItem(Defines.Items.MagnetId))
             destroyLayer("magnet");
-        if (kItemHandler.hasItem(46))
+        if (kItemHandler.hasItem(Defines.Items.NoteId))
             destroyLayer("note");
-        if (kItemHandler.hasItem(47))
+        if (kItemHandler.hasItem(Defines.Items.StringHotelId))
             destroyLayer("string");
-        if (kItemHandler.hasItem(6) || ParserValues.getCondition("UsedCoin"))
+        if (kItemHandler.hasItem(Defines.Items.CoinId) || ParserValues.getCondition("UsedCoin"))
             destroyLayer("coin");
 
         // A light green spawn colour means the player came in through the fireplace, so he crawls
@@ -85,28 +85,28 @@ public class Scene12 : Scene
         else if (sEvent == "TakeMagnet")
         {
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem(45, 1);
+            kItemHandler.addItem(Defines.Items.MagnetId, 1);
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeStand"));
             destroyLayer("magnet");
         }
 		else if(sEvent == "TakeString")
 		{
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem(47 , 1);
+            kItemHandler.addItem(Defines.Items.StringHotelId , 1);
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeGround"));
             destroyLayer("string");
 		}
         else if (sEvent == "TakeNote")
         {
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem(46, 1);
+            kItemHandler.addItem(Defines.Items.NoteId, 1);
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeStand"));
             destroyLayer("note");
         }
         else if (sEvent == "TakeCoin")
         {
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem(6, 1);
+            kItemHandler.addItem(Defines.Items.CoinId, 1);
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeStand"));
             destroyLayer("coin");
         }
@@ -118,7 +118,7 @@ public class Scene12 : Scene
             ParserValues.removeCondition("BirdDelivered");
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeStand"));
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem(39);
+            kItemHandler.addItem(Defines.Items.AerogrammId);
         }
         else if (sEvent == "PutFotoInCapsule")
         {
@@ -204,7 +204,7 @@ public class Scene12 : Scene
         // take foto from the inventory                
         ItemHandler kItemHandler = new ItemHandler();
         // Item 4 is the photo: the same index is checked in useItemWith.
-        kItemHandler.dropItem(4);
+        kItemHandler.dropItem(Defines.Items.PictureId);
         ParserValues.addCondition("BirdDeliver", true);
         ParserValues.addCityCondition("FotoInCapsule");
     }
@@ -291,7 +291,7 @@ public class Scene12 : Scene
     /// <param name="sObject"></param>
     public override void useItemWith(string sItem, string sObject)
     {
-        if (sItem == Defines.Items.Names[4] && sObject == "Bird" )
+        if (sItem == Defines.Items.Names[Defines.Items.PictureId] && sObject == "Bird" )
         {
             m_kGameManager.ParserInput.parse("insert photo in capsule");
         }

@@ -426,9 +426,9 @@ public class Scene121 : Scene {
 	}
 
 	public override void useItemWith(string sItem, string sObject) {
-		if(sItem == Defines.Items.Names[43] && sObject == "water") {
+		if(sItem == Defines.Items.Names[Defines.Items.PanId] && sObject == "water") {
 			StartCoroutine(goToPanPoint());
-		} else if(sItem == Defines.Items.Names[12] && sObject == "grass") {
+		} else if(sItem == Defines.Items.Names[Defines.Items.ShovelId] && sObject == "grass") {
 			StartCoroutine(goToShovelPoint());
 		}
 	}
@@ -507,8 +507,8 @@ public class Scene121 : Scene {
 			
 			int nGold = Random.Range(20, 35);
 			// Item 48 is added only on the first find; later finds only raise the gold count.
-			if(!m_kGameManager.Inventory.hasItem(48)) {
-				kItemHandler.addItem(48, nGold);
+			if(!m_kGameManager.Inventory.hasItem(Defines.Items.GoldId)) {
+				kItemHandler.addItem(Defines.Items.GoldId, nGold);
 				GameData.addGold(nGold);
 				
 			} else {

@@ -153,7 +153,7 @@ public class Scene137 : Scene
 
             ItemHandler kItemHandler = new ItemHandler();
             // Item 49 is the message that Scene138 takes back on GiveMessage.
-            kItemHandler.addItem(49, 1);
+            kItemHandler.addItem(Defines.Items.MessageId, 1);
             
             ParserValues.addCityCondition("GotMessage");
 
@@ -174,7 +174,7 @@ public class Scene137 : Scene
         else if (sEvent == "GiveMessage")
         {
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.dropItem(49);
+            kItemHandler.dropItem(Defines.Items.MessageId);
         }
 
         else if (sEvent == "ShowChoices")
@@ -198,7 +198,7 @@ public class Scene137 : Scene
         ItemHandler kItemHandler = new ItemHandler();
 
         // While carrying item 49, walking to the scene edge does not trigger a scene change.
-        if (kItemHandler.hasItem(49))
+        if (kItemHandler.hasItem(Defines.Items.MessageId))
         { m_kGameManager.Jerrod.MovementMouse.MoveToSceneEnd = false; }
         
         return base.moveToSceneEnd(kMousePosition);

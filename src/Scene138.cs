@@ -47,7 +47,7 @@ public class Scene138 : Scene
 
     public override void useItemWith(string sItem, string sObject)
     {
-        if (sItem == Defines.Items.Names[49] && sObject == "ManIn11")
+        if (sItem == Defines.Items.Names[Defines.Items.MessageId] && sObject == "ManIn11")
         {
             m_kGameManager.ParserInput.parse("contribute message");
         }
@@ -76,7 +76,7 @@ public class Scene138 : Scene
             ParserValues.addCityCondition("ManOutOfRoom");
             
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.dropItem(49);
+            kItemHandler.dropItem(Defines.Items.MessageId);
         }
 
         else if (sEvent == "OpenDoor")

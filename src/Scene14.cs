@@ -53,7 +53,7 @@ public class Scene14 : Scene
 		if (Defines.Scene14.GuardSpeakRect.Contains(m_kGameManager.Jerrod.getHdPosition()))
 		{
 			// Holding either item 26 or item 27 counts as having a ticket.
-			if (ParserValues.Items.Contains(Defines.Items.Names[27]) || ParserValues.Items.Contains(Defines.Items.Names[26]))
+			if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.PanamaTicketId]) || ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.CapeHornTicketId]))
 			{ m_kGameManager.ChoiceDialog.show(Text.Scene14.GuardWithTicketChoices()); }
 			else
 			{ m_kGameManager.ChoiceDialog.show(Text.Scene14.GuardWithoutTicketChoices()); }
@@ -92,7 +92,7 @@ public class Scene14 : Scene
             if (GameData.keyboardMovement())
             { return; }
 
-			if (ParserValues.Items.Contains(Defines.Items.Names[27]) || ParserValues.Items.Contains(Defines.Items.Names[26]))
+			if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.PanamaTicketId]) || ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.CapeHornTicketId]))
 			{ m_kGameManager.ChoiceDialog.show(Text.Scene14.GuardWithTicketChoices()); }
 			else
 			{ m_kGameManager.ChoiceDialog.show(Text.Scene14.GuardWithoutTicketChoices()); }

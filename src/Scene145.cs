@@ -77,7 +77,7 @@ public class Scene145 : Scene
             m_kTrapDoor.animation.CrossFade("Open");
         }
 
-        else if (sEvent == "TakeMatches" && !ParserValues.Items.Contains(Defines.Items.Names[34]))
+        else if (sEvent == "TakeMatches" && !ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.MatchesId]))
         { StartCoroutine(takeMatches()); }
     }
 
@@ -90,10 +90,10 @@ public class Scene145 : Scene
         ItemHandler kItemHandler = new ItemHandler();
 
         // Any old stack is dropped so the count is always exactly 5 afterwards.
-        if (kItemHandler.hasItem(34))
-        { kItemHandler.dropItem(34); }
+        if (kItemHandler.hasItem(Defines.Items.MatchesId))
+        { kItemHandler.dropItem(Defines.Items.MatchesId); }
 
-        kItemHandler.addItem(34, 5);
+        kItemHandler.addItem(Defines.Items.MatchesId, 5);
         ParserValues.addCityCondition("Matches5");
 
         yield return new WaitForSeconds(3.5f);

@@ -103,9 +103,8 @@ public class Scene16 : Scene  {
         // already there, the command is parsed at once; otherwise he walks there first.
         if(ParserValues.getCondition("ShortManInHutch") == false) {
             if(Defines.Scene16.ShortmanOutsideRect.Contains(m_kGameManager.Jerrod.getHdPosition())) {
-                // Names[2] is the ticket item. Holding it turns the talk into showing the ticket
-                // instead of buying one.
-                if(ParserValues.Items.Contains(Defines.Items.Names[2])) {
+                // Holding the ticket turns the talk into showing it instead of buying one.
+                if(ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StageTicketId])) {
                     m_kGameManager.ParserInput.parse("show ticket");
 				} else {
 					m_kGameManager.ParserInput.parse("buy ticket");
@@ -141,7 +140,7 @@ public class Scene16 : Scene  {
     }
 
     public override void useItemWith(string sItem, string sObject) {
-        if(sItem == Defines.Items.Names[2] && sObject == "ShortMan") {
+        if(sItem == Defines.Items.Names[Defines.Items.StageTicketId] && sObject == "ShortMan") {
             if(ParserValues.getCondition("ShortManInHutch") == false) {
                 if(Defines.Scene16.ShortmanOutsideRect.Contains(m_kGameManager.Jerrod.getHdPosition())) {
                     m_kGameManager.ParserInput.parse("show ticket");
@@ -155,7 +154,7 @@ public class Scene16 : Scene  {
                     StartCoroutine(moveIntoHutch());
                 }
             }
-        } else if(sItem == Defines.Items.Names[2] && sObject == "Coachman3") {
+        } else if(sItem == Defines.Items.Names[Defines.Items.StageTicketId] && sObject == "Coachman3") {
             // This outline is for debugging only and is drawn for 10 seconds. It has no effect on
             // the logic.
             DebugDraw.rectangle(Calculator.HdRectToScreenRect(Defines.Scene16.ShowTicketToCoachRect), Color.gray, 10.0f);
@@ -176,7 +175,7 @@ public class Scene16 : Scene  {
     private IEnumerator moveIntoHutch() {
         yield return StartCoroutine(m_kGameManager.Jerrod.MovementMouse.startHd(Defines.Scene16.InsideHutchPosition));
 
-        if(ParserValues.Items.Contains(Defines.Items.Names[2])) {
+        if(ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StageTicketId])) {
             m_kGameManager.ParserInput.parse("show ticket");
         } else {
             m_kGameManager.ParserInput.parse("buy ticket");
@@ -251,9 +250,8 @@ public class Scene16 : Scene  {
 
             StartCoroutine(m_kGameManager.Jerrod.Animation.startTakeAnimation("TakeStand"));
 
-            // Inventory slot 2 matches the ticket item, Names[2]. The ticket is removed when it is
-            // handed over.
-            m_kGameManager.Inventory.dropItem(2);
+            // The ticket is removed when it is handed over.
+            m_kGameManager.Inventory.dropItem(Defines.Items.StageTicketId);
 
             StartCoroutine(shortmanSpeakToHarry());
             

@@ -59,7 +59,7 @@ public class Scene22 : Scene
 
             // Holding item 5 switches to the reduced menu without the ask-for-Quail entry. The
             // same rule is repeated wherever the teller menu is shown.
-            if (ParserValues.Items.Contains(Defines.Items.Names[5]))
+            if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StatementId]))
                 m_kChoiceDialog.show(Text.Scene22.BankerChoicesWithoutQuail());
             else
                 m_kChoiceDialog.show(Text.Scene22.BankerChoices());
@@ -68,7 +68,7 @@ public class Scene22 : Scene
         {
             sChoice = "hold up bank";
 
-            if (ParserValues.Items.Contains(Defines.Items.Names[5]))
+            if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StatementId]))
                 m_kChoiceDialog.show(Text.Scene22.BankerChoicesWithoutQuail());
             else
                 m_kChoiceDialog.show(Text.Scene22.BankerChoices());
@@ -79,7 +79,7 @@ public class Scene22 : Scene
 
             if(ParserValues.getCondition("MrQuailInOffice"))
             {
-                if (ParserValues.Items.Contains(Defines.Items.Names[5]))
+                if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StatementId]))
                     m_kChoiceDialog.show(Text.Scene22.BankerChoicesWithoutQuail());
                 else
                     m_kChoiceDialog.show(Text.Scene22.BankerChoices());
@@ -105,7 +105,7 @@ public class Scene22 : Scene
         {
             if (ParserValues.getCondition("TellerAtWindow"))
             {
-                if (ParserValues.Items.Contains(Defines.Items.Names[5]))
+                if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StatementId]))
                     m_kChoiceDialog.show(Text.Scene22.BankerChoicesWithoutQuail());
                 else
                     m_kChoiceDialog.show(Text.Scene22.BankerChoices());
@@ -159,7 +159,7 @@ public class Scene22 : Scene
             // With keyboard movement the menu is not opened automatically here.
             if(!GameData.keyboardMovement())
             {
-                if(ParserValues.Items.Contains(Defines.Items.Names[5]))
+                if(ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StatementId]))
                     m_kChoiceDialog.show(Text.Scene22.BankerChoicesWithoutQuail());
                 else
                     m_kChoiceDialog.show(Text.Scene22.BankerChoices());
@@ -254,7 +254,7 @@ public class Scene22 : Scene
         {
             if (!GameData.keyboardMovement())
             {
-                if (ParserValues.Items.Contains(Defines.Items.Names[5]))
+                if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StatementId]))
                     m_kChoiceDialog.show(Text.Scene22.BankerChoicesWithoutQuail());
                 else
                     m_kChoiceDialog.show(Text.Scene22.BankerChoices());
@@ -305,7 +305,7 @@ public class Scene22 : Scene
 
         if (!GameData.keyboardMovement())
         {
-            if (ParserValues.Items.Contains(Defines.Items.Names[5]))
+            if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StatementId]))
                 m_kChoiceDialog.show(Text.Scene22.BankerChoicesWithoutQuail());
             else
                 m_kChoiceDialog.show(Text.Scene22.BankerChoices());

@@ -19,7 +19,7 @@ public class Scene24 : Scene
 
         // The mailbox letter appears only after it has arrived and while item 7 is not yet owned.
         if(ParserValues.getCondition("LetterArrived") && 
-            !ParserValues.Items.Contains(Defines.Items.Names[7]))
+            !ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.LetterId]))
         {
             placeLetterInMailbox();
         }
@@ -208,7 +208,7 @@ public class Scene24 : Scene
     {
         // The item is added before the animation, so it is owned even if the scene changes
         // mid-coroutine.
-        new ItemHandler().addItem(8, 1);
+        new ItemHandler().addItem(Defines.Items.EnvelopeId, 1);
 
         yield return m_kGameManager.Jerrod.Movement.lookAtPosition(m_kGameManager.Jerrod.getPosition() + Vector3.left);
         m_kGameManager.Jerrod.Animation.start("TakeStand", false);

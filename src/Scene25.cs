@@ -30,7 +30,7 @@ public class Scene25 : Scene
 
 		// If the statement is already held, the object is destroyed rather than registered, so it
 		// can never be offered for pickup again.
-		if (!new ItemHandler().hasItem(5))
+		if (!new ItemHandler().hasItem(Defines.Items.StatementId))
 		{
 			m_akUseObjects.Add(m_kStatement);
 		}
@@ -135,7 +135,7 @@ public class Scene25 : Scene
 	{
 		if ("Book" == sCommand)
 		{
-			if (!ParserValues.Items.Contains(Defines.Items.Names[4]))
+			if (!ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.PictureId]))
 			{
 				m_kGameManager.ParserInput.parse("acquire picture");
 			}
@@ -236,7 +236,7 @@ public class Scene25 : Scene
 		yield return StartCoroutine(openAlbum());
 		
 		m_kGameManager.Jerrod.Animation.start("BookTakePicture", false);
-        new ItemHandler().addItem(4, 1);
+        new ItemHandler().addItem(Defines.Items.PictureId, 1);
 		yield return new WaitForSeconds(4);
 		
 		yield return StartCoroutine(closeBook());
@@ -297,7 +297,7 @@ public class Scene25 : Scene
 		// Interaction is re-enabled before DesktopOpen becomes false, so a click in the same frame
 		// still reads it as open.
 		ParserValues.addCondition("DesktopOpen", false);
-		if (!ParserValues.Items.Contains(Defines.Items.Names[5])) 
+		if (!ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StatementId])) 
 		{
 			m_kStatement.IsActive = true;
 		}
@@ -310,7 +310,7 @@ public class Scene25 : Scene
 		// The take animation runs alongside, not awaited. The item is granted at once, and the
 		// scene object is removed after 0.5 s.
 		StartCoroutine(m_kGameManager.Jerrod.Animation.startTakeAnimation ("TakeStand"));
-		new ItemHandler().addItem(5, 1);
+		new ItemHandler().addItem(Defines.Items.StatementId, 1);
 		m_kStatement.IsActive = false;
 		yield return new WaitForSeconds(0.5f);
 		m_kGameManager.Sound.playSfx("TakeStatement");

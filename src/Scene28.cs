@@ -169,49 +169,49 @@ public class Scene28 : Scene {
 		// add item
 		if(sItem == "Nail"){		
 			chargeAccount();
-			new ItemHandler().addItem(10, 1);
+			new ItemHandler().addItem(Defines.Items.NailId, 1);
 		}
 		else if(sItem == "Pick"){			
 			chargeAccount();
-			new ItemHandler().addItem(11, 1);
+			new ItemHandler().addItem(Defines.Items.PickId, 1);
 		}
 		else if(sItem == "Manure"){			
 			chargeAccount();
-			new ItemHandler().addItem(13, 1);
+			new ItemHandler().addItem(Defines.Items.ManureId, 1);
 		}
 		else if(sItem == "Beam"){
 			chargeAccount();
-			new ItemHandler().addItem(14, 1);
+			new ItemHandler().addItem(Defines.Items.BeamId, 1);
 		}
 		else if(sItem == "Rope"){
 			chargeAccount();
-			new ItemHandler().addItem(15, 1);
+			new ItemHandler().addItem(Defines.Items.RopeId, 1);
 		}
 		else if(sItem == "Bucket"){			
 			chargeAccount();
-			new ItemHandler().addItem(16, 1);
+			new ItemHandler().addItem(Defines.Items.BucketId, 1);
 		}
 		else if(sItem == "Chain"){			
 			chargeAccount();
-			new ItemHandler().addItem(17, 1);
+			new ItemHandler().addItem(Defines.Items.ChainId, 1);
 		}
 		else if(sItem == "Net"){
 			// The net is the only item that sets the city flag "HardwareAccountEven" instead of
 			// calling chargeAccount.
 			ParserValues.addCityCondition("HardwareAccountEven");
-			new ItemHandler().addItem(18, 1);
+			new ItemHandler().addItem(Defines.Items.NetId, 1);
 		}
 		else if(sItem == "Lantern"){
 			chargeAccount();
-			new ItemHandler().addItem(19, 1);
+			new ItemHandler().addItem(Defines.Items.LanternId, 1);
 		}
 		else if(sItem == "Shovel"){			
 			chargeAccount();
-			new ItemHandler().addItem(12, 1);
+			new ItemHandler().addItem(Defines.Items.ShovelId, 1);
 		}
 		else if(sItem == "Pipe"){			
 			chargeAccount();
-			new ItemHandler().addItem(25, 1);
+			new ItemHandler().addItem(Defines.Items.PipeId, 1);
 		}
 		
 		// start rotations

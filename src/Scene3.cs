@@ -133,8 +133,8 @@ public class Scene3 : Scene {
 	}
 	
 	public override void useItemWith(string sItem, string sObject){
-		// Handing Items.Names[1] to Leonard only pays while a ticket is on offer.
-		if(sItem == Defines.Items.Names[1].ToLower() && sObject == "LeonardBHuge"
+		// Handing the cash to Leonard only pays while a ticket is on offer.
+		if(sItem == Defines.Items.Names[Defines.Items.MoneyID].ToLower() && sObject == "LeonardBHuge"
 			&& ParserValues.getCondition("OfferTicket"))
 				m_kGameManager.ParserInput.parse("contribute money");
 	}
@@ -212,11 +212,11 @@ public class Scene3 : Scene {
 				
 				// set parser values
 				if(m_bPanama){
-					m_kItemHandler.addItem(27, 1);
+					m_kItemHandler.addItem(Defines.Items.PanamaTicketId, 1);
 					ParserValues.addCityCondition("PanamaTicket");
 				}
 				else{
-					m_kItemHandler.addItem(26, 1);
+					m_kItemHandler.addItem(Defines.Items.CapeHornTicketId, 1);
 					ParserValues.addCityCondition("CapeHornTicket");
 				}
 			}

@@ -55,7 +55,7 @@ public class Scene31 : Scene {
 	}
 	
 	public override void useItemWith(string sItem, string sObject){		
-		if(sItem == Defines.Items.Names[1].ToLower() && sObject == "Ticketseller" 
+		if(sItem == Defines.Items.Names[Defines.Items.MoneyID].ToLower() && sObject == "Ticketseller" 
 				&& ParserValues.getCondition("OfferTicket"))
 			m_kGameManager.ParserInput.parse("contribute money");
 	}
@@ -109,7 +109,7 @@ public class Scene31 : Scene {
 			if(GameData.buyItem()){
 				StartCoroutine(m_kGameManager.Jerrod.Animation.startTakeAnimation("GiveSthToChar"));
 				m_kTicketseller.Animation.start("GiveSthToChar", false);
-				new ItemHandler().addItem(2, 1);
+				new ItemHandler().addItem(Defines.Items.StageTicketId, 1);
 				
 				ParserValues.removeCondition("OfferTicket");
 			}

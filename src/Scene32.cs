@@ -146,26 +146,26 @@ public class Scene32 : Scene {
         	
 			m_kGroceryMan.Animation.start("GiveSthToChar", false);
 			m_kGameManager.Jerrod.Animation.start("GiveSthToChar", false);
-			new ItemHandler().addItem(20, 1);
+			new ItemHandler().addItem(Defines.Items.CitrusFruitId, 1);
 			
 			GameData.preventInteraction(false);
 			return;
 		}
 		else if(sItem == "Vegetables"){
 			chargeAccount();
-			new ItemHandler().addItem(24, 1);
+			new ItemHandler().addItem(Defines.Items.VegetablesId, 1);
 		}
 		else if(sItem == "Bean"){
 			chargeAccount();
-			new ItemHandler().addItem(21, 1);
+			new ItemHandler().addItem(Defines.Items.BeansId, 1);
 		}
 		else if(sItem == "Pea"){
 			chargeAccount();
-			new ItemHandler().addItem(22, 1);
+			new ItemHandler().addItem(Defines.Items.PeaId, 1);
 		}
 		else if(sItem == "Flour"){
 			chargeAccount();
-			new ItemHandler().addItem(23, 1);
+			new ItemHandler().addItem(Defines.Items.FlourId, 1);
 		}
 		
 		// show choices

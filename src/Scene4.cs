@@ -358,10 +358,10 @@ public class Scene4 : Scene
 		
 		// Item name 0 is the one that unlocks the gate and door. Selling the house also drops
 		// inventory item 0.
-		if(sItem == Defines.Items.Names[0] && sObject == "gate") {
+		if(sItem == Defines.Items.Names[Defines.Items.KeyID] && sObject == "gate") {
 			StartCoroutine(goToGate(true));
 		}	
-		else if(sItem == Defines.Items.Names[0] && sObject == "door") {
+		else if(sItem == Defines.Items.Names[Defines.Items.KeyID] && sObject == "door") {
 			m_kGameManager.ParserInput.parse("unlock door");
 		}
 	}
@@ -376,7 +376,7 @@ public class Scene4 : Scene
 		kEstateman.Movement.resume();
 		ParserValues.addCondition("HouseForSale", false);
 		ParserValues.addCityCondition("HouseSold");
-		m_kGameManager.Inventory.dropItem(0);
+		m_kGameManager.Inventory.dropItem(Defines.Items.KeyID);
 		
 		kEstateman.startGoToHouse();
 		houseSold();

@@ -76,7 +76,7 @@ public class Scene42 : Scene
         // The clip is usable only during or after the storm, and only while item 29 is not yet
         // held. Otherwise its desk hint is hidden.
         if ((ParserValues.getCondition("Storm") || ParserValues.getCondition("AfterStorm")) &&
-            !ParserValues.Items.Contains(Defines.Items.Names[29]))
+            !ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.ClipId]))
             m_akUseObjects.Add(m_kClip);
         else
             Tools.findGameObject<ItemHint>("Clip_Desk").IsVisible = false;
@@ -416,7 +416,7 @@ public class Scene42 : Scene
         {
             // Item 29 is the one whose name Awake checks before offering the clip. Taking it also
             // counts toward the storm map check below.
-            new ItemHandler().addItem(29, 1);
+            new ItemHandler().addItem(Defines.Items.ClipId, 1);
             m_kClip.IsActive = false;
             Tools.findGameObject<ItemHint>("Clip_Desk").IsVisible = false;
 
@@ -433,7 +433,7 @@ public class Scene42 : Scene
             {
                 ParserValues.addCityCondition("TalkedToEric");
 
-                if (ParserValues.Items.Contains(Defines.Items.Names[28])) 
+                if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.BibleId])) 
                 {
                     ParserValues.addCityCondition("SecondMap");
                     ParserValues.removeCityCondition("TalkedToEric");
@@ -484,8 +484,8 @@ public class Scene42 : Scene
         if (!ParserValues.getCondition("Storm"))
             return;
 
-        if (ParserValues.Items.Contains(Defines.Items.Names[32]) && ParserValues.Items.Contains(Defines.Items.Names[33]) &&
-            ParserValues.Items.Contains(Defines.Items.Names[29]))
+        if (ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.ScrapId]) && ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StringId]) &&
+            ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.ClipId]))
         {
             ParserValues.addCityCondition("FifthsMap");
             ParserValues.addCityCondition("AfterStorm");
@@ -548,11 +548,11 @@ public class Scene42 : Scene
         ParserValues.addCondition("EndFishing");
         ItemHandler kItemhandler = new ItemHandler();
         // Items 29 to 33 are dropped when the fish is caught.
-        kItemhandler.dropItem(30);
-        kItemhandler.dropItem(31);
-        kItemhandler.dropItem(32);
-        kItemhandler.dropItem(33);
-        kItemhandler.dropItem(29);
+        kItemhandler.dropItem(Defines.Items.StickId);
+        kItemhandler.dropItem(Defines.Items.HamId);
+        kItemhandler.dropItem(Defines.Items.ScrapId);
+        kItemhandler.dropItem(Defines.Items.StringId);
+        kItemhandler.dropItem(Defines.Items.ClipId);
         ParserValues.removeCondition("Fishing");
     }
 

@@ -64,7 +64,7 @@ public class Scene44 : Scene
             // Adding the negated balance leaves exactly zero, e.g. 40 + (-40) = 0.
             GameData.addMoney(-GameData.money());
 
-            if (kItemHandler.hasItem(9) && kItemHandler.hasItem(7)) 
+            if (kItemHandler.hasItem(Defines.Items.FlakeId) && kItemHandler.hasItem(Defines.Items.LetterId)) 
             {
                 kItemHandler.removeAllExcept(new int[] {6, 4, 7, 9, 28});
             }
@@ -83,7 +83,7 @@ public class Scene44 : Scene
         // The string can only be picked up during or after the storm, and only once; otherwise its
         // hint is hidden so it does not show a pickup that cannot happen.
         if ((ParserValues.getCondition("Storm") || ParserValues.getCondition("AfterStorm")) &&
-            !ParserValues.Items.Contains(Defines.Items.Names[33]))
+            !ParserValues.Items.Contains(Defines.Items.Names[Defines.Items.StringId]))
         {
             m_akUseObjects.Add(m_kString);
         }
@@ -180,7 +180,7 @@ public class Scene44 : Scene
         else if (sEvent == "TakeString")
         {
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem(33);
+            kItemHandler.addItem(Defines.Items.StringId);
 
             StartCoroutine(m_kJerrod.Animation.startTakeAnimation("TakeGround"));
 
@@ -219,7 +219,7 @@ public class Scene44 : Scene
         GameData.preventInteraction(true);
 
         ItemHandler kItemHandler = new ItemHandler();
-        kItemHandler.addItem(28);
+        kItemHandler.addItem(Defines.Items.BibleId);
 
         BibleMan kBibleMan = Tools.findGameObject<BibleMan>("BibleMan");
         // kBibleMan is dereferenced here before the null check below.

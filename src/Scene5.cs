@@ -46,7 +46,7 @@ public class Scene5 : Scene
 
         m_kGameManager.Sound.playMusic("Wind", 0.15f, true);
 
-        if (new ItemHandler().hasItem(6))
+        if (new ItemHandler().hasItem(Defines.Items.CoinId))
         {
             Tools.findGameObject<ItemHint>("Crack_GoldCoin").IsVisible = false;
         }
@@ -284,7 +284,7 @@ public class Scene5 : Scene
         else if (sEvent == "GetCoin")
         {
             m_kGameManager.Jerrod.Animation.start("TakeGround", false);
-            new ItemHandler().addItem(6, 1);
+            new ItemHandler().addItem(Defines.Items.CoinId, 1);
             Tools.findGameObject<ItemHint>("Crack_GoldCoin").IsVisible = false;
         }
         else if (sEvent == "OfficerSpeakToJerrod")
@@ -321,7 +321,7 @@ public class Scene5 : Scene
     private IEnumerator takeFlower()
     {
         m_kGameManager.Jerrod.Animation.start("TakeGround", false);
-        new ItemHandler().addItem(3, 1);
+        new ItemHandler().addItem(Defines.Items.FlowersId, 1);
         yield return new WaitForSeconds(0.5f);
         m_kGameManager.Sound.playSfx("TakeFlower");
     }

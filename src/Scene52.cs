@@ -149,7 +149,7 @@ public class Scene52 : Scene
             // All money is taken. Items 6, 4, 7 and 9 are always kept. Item 8 is kept only when
             // the player lacks item 9 or item 7.
             GameData.addMoney(-GameData.money());
-            if(kItemHandler.hasItem(9) && kItemHandler.hasItem(7))
+            if(kItemHandler.hasItem(Defines.Items.FlakeId) && kItemHandler.hasItem(Defines.Items.LetterId))
             {
                 kItemHandler.removeAllExcept(new int[]{6,4,7,9});
             }

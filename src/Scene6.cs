@@ -383,7 +383,7 @@ public class Scene6 : Scene
         StartCoroutine(m_kGameManager.Jerrod.Animation.startTakeAnimation("TakeGround"));
         // The flower is added at once; the 0.5 s wait only delays the sound to match the pickup
         // animation.
-        new ItemHandler().addItem(3,1);
+        new ItemHandler().addItem(Defines.Items.FlowersId,1);
         yield return new WaitForSeconds(0.5f);
         m_kGameManager.Sound.playSfx("TakeFlower",false,1f);
     }

@@ -34,7 +34,7 @@ public class Scene66 : Map {
             // if items 9 and 7 are not both held.
             ItemHandler itemHandler = new ItemHandler();
 
-            if(itemHandler.hasItem(9) && itemHandler.hasItem(7)) {
+            if(itemHandler.hasItem(Defines.Items.FlakeId) && itemHandler.hasItem(Defines.Items.LetterId)) {
                 itemHandler.removeAllExcept(new int[5] { 6, 4, 7, 9, 28 } );
             } else {
                 itemHandler.removeAllExcept(new int[6] { 6, 4, 7, 9, 8, 28 } );

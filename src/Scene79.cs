@@ -93,7 +93,7 @@ public class Scene79 : Scene
         else if (sEvent == "GetIron")
         {
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem(40, 1);
+            kItemHandler.addItem(Defines.Items.IronId, 1);
         }
         else if (sEvent == "HeatIron")
         {
@@ -136,7 +136,7 @@ public class Scene79 : Scene
 
     public override void useItemWith(string sItem, string sObject)
     {
-        if (sItem == Defines.Items.Names[40])
+        if (sItem == Defines.Items.Names[Defines.Items.IronId])
         {
             if (sObject == "fireplace")
             {

@@ -68,7 +68,7 @@ public class Scene81 : Scene
 	        m_kMule.buy();
             StartCoroutine(m_kCoralMan.getMule());
 	        // Item 42 is paid over for the mule and dropped from the inventory.
-	        m_kGameManager.Inventory.dropItem(42);
+	        m_kGameManager.Inventory.dropItem(Defines.Items.DiscId);
 	    }
 	    else if (sEvent == "GetMuleForGold")
 	    {
@@ -136,15 +136,15 @@ public class Scene81 : Scene
     {
         // Giving items to the corral man does nothing until the mule has been offered.
         if (!ParserValues.getCondition("OfferMule")) return;
-	    if (sItem == Defines.Items.Names[6] && sObject=="CoralMan")
+	    if (sItem == Defines.Items.Names[Defines.Items.CoinId] && sObject=="CoralMan")
 	    {
             m_kGameManager.ParserInput.parse("contribute coin");
 	    }
-        else if (sItem == Defines.Items.Names[42] && sObject == "CoralMan")
+        else if (sItem == Defines.Items.Names[Defines.Items.DiscId] && sObject == "CoralMan")
 	    {
             m_kGameManager.ParserInput.parse("contribute disk");
 	    }
-        else if (sItem == Defines.Items.Names[48] && sObject == "CoralMan")
+        else if (sItem == Defines.Items.Names[Defines.Items.GoldId] && sObject == "CoralMan")
 	    {
             m_kGameManager.ParserInput.parse("contribute gold");
 	    }

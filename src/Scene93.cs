@@ -198,7 +198,7 @@ public class Scene93 : Scene
         yield return StartCoroutine(m_kJerrod.MovementMouse.startHd(new Vector2(1350, 640)));
 
         ItemHandler kItemHandler = new ItemHandler();
-        kItemHandler.addItem(28);
+        kItemHandler.addItem(Defines.Items.BibleId);
 
         // Runs before the null check, so m_kBibleMan must be assigned here.
         StartCoroutine(m_kJerrod.Movement.lookAtPosition(m_kBibleMan.getPosition()));

@@ -53,7 +53,7 @@ public class Scene94 : Scene
             m_kDisc.IsActive = false;
             m_kDiscHint.IsVisible = false;
             ItemHandler kItemHandler = new ItemHandler();
-            kItemHandler.addItem(42, 1);
+            kItemHandler.addItem(Defines.Items.DiscId, 1);
         }
         else if (sName == "ActivateDisk")
         {

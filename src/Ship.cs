@@ -38,7 +38,7 @@ public class Ship : City
 
     public override void useItemWith(string sItem, string sObject)
     {
-        if (sItem == Defines.Items.Names[31])
+        if (sItem == Defines.Items.Names[Defines.Items.HamId])
         {
             // The meat is eaten only when it is dropped on the hero's own rect under the mouse.
             if (Calculator.CharacterRect(m_kGameManager.Jerrod.getPosition(), m_kGameManager.Jerrod.scale()).Contains(m_kGameManager.InputMouse.MousePosition))

@@ -169,7 +169,7 @@ public class WestAmerica : City
         }
 
         // Item 40 on the mule sends the brand command.
-        if (sItem == Defines.Items.Names[40])
+        if (sItem == Defines.Items.Names[Defines.Items.IronId])
         {
             if (sObject == "Mule")
             {

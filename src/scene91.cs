@@ -56,7 +56,7 @@ public class Scene91 : Scene
    
    public override void useItemWith(string sItem, string sObject)
    {
-      if(sItem == Defines.Items.Names[7])
+      if(sItem == Defines.Items.Names[Defines.Items.LetterId])
       {
          if(sObject == "gravestone" || sObject == "gravestone2")
          {
