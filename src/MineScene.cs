@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class MineScene : Scene
 {
-	protected Jerrod qq;
+	protected Jerrod m_kPlayer;
 
 	private List<string> m_asWallName = new List<string>();
 
@@ -20,17 +20,17 @@ public class MineScene : Scene
 	{
 		base.Awake();
 		
-		qq = m_kGameManager.Jerrod;
+		m_kPlayer = m_kGameManager.Jerrod;
 		
 		// when resuming a torchlight scene, the torchlight does not activate
         if (Application.loadedLevel > 149 && Application.loadedLevel != 150 && Application.loadedLevel < 162)
         {
-			Torchlight kTorchlight = qq.GetComponent<Torchlight>();
+			Torchlight kTorchlight = m_kPlayer.GetComponent<Torchlight>();
 			if (kTorchlight == null)
 			{
 	            // The component is added only when absent, so a scene reloaded with one already
 	            // attached keeps its current state.
-	            kTorchlight = (Torchlight) qq.gameObject.AddComponent(typeof(Torchlight));
+	            kTorchlight = (Torchlight) m_kPlayer.gameObject.AddComponent(typeof(Torchlight));
 				
 				if (ParserValues.getCondition("Lit"))
 					kTorchlight.IsActive = true;
@@ -84,7 +84,7 @@ public class MineScene : Scene
 				yield break;
 		}
 
-		yield return StartCoroutine(qq.MovementMouse.startPixel(kMovePoint));
+		yield return StartCoroutine(m_kPlayer.MovementMouse.startPixel(kMovePoint));
 		
 		// This runs only after the walk finishes, so "use pick" is parsed with the hero already at
 		// the wall.
@@ -105,10 +105,10 @@ public class MineScene : Scene
 		if (ParserValues.getCondition("TookGold" + nGold))
 			nGold = 0;
 		
-		yield return StartCoroutine(qq.Movement.lookAtPosition(qq.getPosition() + Vector3.forward));
+		yield return StartCoroutine(m_kPlayer.Movement.lookAtPosition(m_kPlayer.getPosition() + Vector3.forward));
 
-		qq.pick(true);
-		qq.Animation.start("PickForGold", true);
+		m_kPlayer.pick(true);
+		m_kPlayer.Animation.start("PickForGold", true);
 
 		// Each pickSound lasts about 2.2 s with two hits. An empty wall gets three rounds and one
 		// hole, and gold gets five rounds and three hole stages.
@@ -133,8 +133,8 @@ public class MineScene : Scene
 			addHole(3);
 		}
 		
-		qq.Animation.startIdleAnimation();
-		qq.pick(false);
+		m_kPlayer.Animation.startIdleAnimation();
+		m_kPlayer.pick(false);
 
 		// Only the empty case re-enables interaction here. On a find, "FoundGold<n>" is set and
 		// input stays blocked for whatever reacts to it.
@@ -186,7 +186,7 @@ public class MineScene : Scene
 		
 		// The suffix encodes placement, centred on the hero's x and 80 HD pixels above his y. The
 		// name is reset afterwards so the texture keeps its plain "pick_gold<n>" name.
-		kHole.name += "_look_" + ((int)qq.getHdPosition().x - kHole.width * 0.5f).ToString() + "_" + ((int)qq.getHdPosition().y + 80).ToString();
+		kHole.name += "_look_" + ((int)m_kPlayer.getHdPosition().x - kHole.width * 0.5f).ToString() + "_" + ((int)m_kPlayer.getHdPosition().y + 80).ToString();
 		kHolePosition.setTextures(new Texture2D[1]{kHole});
 		kHolePosition.placePlanes();
 		
@@ -198,7 +198,7 @@ public class MineScene : Scene
 	
 	protected void takeGold(int nGold)
 	{
-		StartCoroutine(qq.Animation.startTakeAnimation("TakeStand"));
+		StartCoroutine(m_kPlayer.Animation.startTakeAnimation("TakeStand"));
        	StartCoroutine(removeGoldHole());
 		
 		ParserValues.removeCondition("FoundGold" + nGold.ToString());

@@ -27,11 +27,11 @@ public class Scene148 : MineScene
         // Entering this level clears the flag set when leaving scene 150, so it is only present
         // between that exit and the next visit here.
         ParserValues.removeCityCondition("AfterScene150");
-        qq = m_kGameManager.Jerrod;
+        m_kPlayer = m_kGameManager.Jerrod;
         
         // This level has no torchlight, so one carried over from a lit level is removed from the
         // player.
-        Torchlight kTorchlight = (Torchlight)qq.gameObject.GetComponent(typeof(Torchlight));
+        Torchlight kTorchlight = (Torchlight)m_kPlayer.gameObject.GetComponent(typeof(Torchlight));
         if (kTorchlight != null)
             Destroy(kTorchlight);
         
@@ -59,7 +59,7 @@ public class Scene148 : MineScene
             m_kLadder.FinishedMoving = false;
         }
         // Reaching the pink exit area switches scene every frame the player stands inside it.
-        if (Defines.Scene148.ChangePinkSceneRect.Contains(qq.getHdPosition()))
+        if (Defines.Scene148.ChangePinkSceneRect.Contains(m_kPlayer.getHdPosition()))
             m_kGameManager.changeScene(PixelCheck.Pink);
     }
 
@@ -73,7 +73,7 @@ public class Scene148 : MineScene
         // A LightRed pixel is a border; the nearest real scene colour is searched and the position
         // adjusted instead.
         if (PixelCheck.compare(kColor, PixelCheck.LightRed)) {
-            kColor = qq.MovementMouse.Collision.searchSceneColor(ref kMousePosition);
+            kColor = m_kPlayer.MovementMouse.Collision.searchSceneColor(ref kMousePosition);
         }
         if (PixelCheck.compare(kColor, PixelCheck.DarkGray)) {
             clickedDarkGrayColor();
@@ -86,13 +86,13 @@ public class Scene148 : MineScene
         }
         else if (PixelCheck.compare(kColor, PixelCheck.Red))
         {
-            qq.MovementMouse.startMoveToSceneEnd(kMousePosition);
+            m_kPlayer.MovementMouse.startMoveToSceneEnd(kMousePosition);
         }
         else if (PixelCheck.compare(kColor, PixelCheck.DarkGreen))
         {
             // DarkGreen leads through the door, so it is ignored while the door still blocks.
             if (!m_kDoor.IsBlocking)
-                qq.MovementMouse.startMoveToSceneEnd(kMousePosition);
+                m_kPlayer.MovementMouse.startMoveToSceneEnd(kMousePosition);
         }
         yield return null;
     }
@@ -131,7 +131,7 @@ public class Scene148 : MineScene
     {
         if (m_eFloor == Floor.Ground)
         {
-            qq.MovementMouse.start(m_kMousePointAtClick);
+            m_kPlayer.MovementMouse.start(m_kMousePointAtClick);
         }
         else if (m_eFloor == Floor.Ladder)
         {
@@ -143,9 +143,9 @@ public class Scene148 : MineScene
     {
         // Walk to the ladder foot; if pathing stops short, a direct move finishes it so the ladder
         // starts inside its start rect.
-        yield return StartCoroutine(qq.MovementMouse.startHd(Defines.Scene148.LadderStartBottomRect.center));
-        if (!Defines.Scene148.LadderStartBottomRect.Contains(qq.getHdPosition())) {
-            yield return StartCoroutine(qq.Movement.moveToHd(Defines.Scene148.LadderStartBottomRect.center));
+        yield return StartCoroutine(m_kPlayer.MovementMouse.startHd(Defines.Scene148.LadderStartBottomRect.center));
+        if (!Defines.Scene148.LadderStartBottomRect.Contains(m_kPlayer.getHdPosition())) {
+            yield return StartCoroutine(m_kPlayer.Movement.moveToHd(Defines.Scene148.LadderStartBottomRect.center));
         }
         // Set last, so clicks during the approach still see Ground and may start another approach.
         m_kLadder.IsActive = true;
@@ -162,7 +162,7 @@ public class Scene148 : MineScene
     {
         if (sEvent == "TakePick")
         {
-            qq.Animation.start("TakeGround", false);
+            m_kPlayer.Animation.start("TakeGround", false);
 
             // Adding the pick, destroying its plane and dropping its touch texture together keep
             // it from being taken twice.
@@ -179,13 +179,13 @@ public class Scene148 : MineScene
         else if (sEvent == "PutMagnetInHole")
         {
             ParserValues.addCondition("MagnetInHole");
-            qq.Animation.start("UseCanon", false);
+            m_kPlayer.Animation.start("UseCanon", false);
         }
 
         else if (sEvent == "LowerMagnet")
         {
             ParserValues.addCondition("KeyOnMagnet");
-            qq.Animation.start("UseCanon", false);
+            m_kPlayer.Animation.start("UseCanon", false);
         }
 
         else if (sEvent == "TakeSteelKey")
@@ -234,7 +234,7 @@ public class Scene148 : MineScene
     private System.Collections.IEnumerator useMagnetString()
     {
         // The player is walked to the fixed spot by the door before input is locked.
-        yield return StartCoroutine(qq.MovementMouse.startHd(new Vector2(250f, 380f)));
+        yield return StartCoroutine(m_kPlayer.MovementMouse.startHd(new Vector2(250f, 380f)));
         GameData.preventInteraction(true);
         m_kGameManager.ParserInput.parse("put magnet in hole");
         // Each parse shows a message; the next step waits for it to close plus a second so
@@ -265,7 +265,7 @@ public class Scene148 : MineScene
 
     private System.Collections.IEnumerator lookDoor()
     {
-        yield return StartCoroutine(qq.MovementMouse.startHd(new Vector2(250f, 380f)));
+        yield return StartCoroutine(m_kPlayer.MovementMouse.startHd(new Vector2(250f, 380f)));
         StartCoroutine(changeScene(194));
     }
 

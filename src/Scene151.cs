@@ -39,7 +39,7 @@ public class Scene151 : MineScene
         }
         // HD y above 1090 means the player has climbed off the bottom of the screen to the yellow
         // exit.
-        if (qq.getHdPosition().y > 1090f) {
+        if (m_kPlayer.getHdPosition().y > 1090f) {
 		    GameData.spawnColor(PixelCheck.Yellow);
 		    m_kGameManager.changeScene(PixelCheck.Yellow);
 	    }
@@ -55,7 +55,7 @@ public class Scene151 : MineScene
 
         if (PixelCheck.compare(kColor, PixelCheck.LightRed))
         {
-            kColor = qq.MovementMouse.Collision.searchSceneColor(ref kMousePosition);
+            kColor = m_kPlayer.MovementMouse.Collision.searchSceneColor(ref kMousePosition);
         }
         if (PixelCheck.compare(kColor, PixelCheck.DarkGray)) {
             clickedDarkGrayColor();
@@ -82,7 +82,7 @@ public class Scene151 : MineScene
     {
         if (m_eFloor == Floor.Ground)
         {
-            qq.MovementMouse.start(m_kMousePointAtClick);
+            m_kPlayer.MovementMouse.start(m_kMousePointAtClick);
         }
         else if (m_eFloor == Floor.Ladder)
         {
@@ -92,10 +92,10 @@ public class Scene151 : MineScene
 
     private System.Collections.IEnumerator goLadderUp()
     {
-        yield return StartCoroutine(qq.MovementMouse.startHd(Defines.Scene151.LadderStartBottomRect.center));
-        if (!Defines.Scene151.LadderStartBottomRect.Contains(qq.getHdPosition()))
+        yield return StartCoroutine(m_kPlayer.MovementMouse.startHd(Defines.Scene151.LadderStartBottomRect.center));
+        if (!Defines.Scene151.LadderStartBottomRect.Contains(m_kPlayer.getHdPosition()))
         {
-            yield return StartCoroutine(qq.Movement.moveToHd(Defines.Scene151.LadderStartBottomRect.center));
+            yield return StartCoroutine(m_kPlayer.Movement.moveToHd(Defines.Scene151.LadderStartBottomRect.center));
         }
         m_kLadder.IsActive = true;
         m_eFloor = Floor.Ladder;

@@ -24,7 +24,7 @@ public class Scene161 : MineScene {
 
         m_kGameManager.Sound.playSfx("Cave", true, 0.35f);
 
-        qq = m_kGameManager.Jerrod;
+        m_kPlayer = m_kGameManager.Jerrod;
 
         // As in Scene160, a ladder made in isSpawnPositionFixed keeps the floor that was set
         // there.
@@ -73,7 +73,7 @@ public class Scene161 : MineScene {
             m_eFloor = Floor.Ground;
         }
 
-        if(qq.getHdPosition().y > 1090.0f) {
+        if(m_kPlayer.getHdPosition().y > 1090.0f) {
             m_kGameManager.changeScene(PixelCheck.Blue);
         }
     }
@@ -82,7 +82,7 @@ public class Scene161 : MineScene {
         Color kColor = Tools.collisionColor(kMousePosition, m_kGameManager.m_kCollisionMask);
 
         if(PixelCheck.compare(kColor, PixelCheck.LightRed)) {
-            kColor = qq.MovementMouse.Collision.searchSceneColor(ref kMousePosition);
+            kColor = m_kPlayer.MovementMouse.Collision.searchSceneColor(ref kMousePosition);
         }
 
         if(m_eFloor != Floor.Ground) {
@@ -93,9 +93,9 @@ public class Scene161 : MineScene {
             StartCoroutine(goLadderUp());
         } else if(PixelCheck.compare(kColor, PixelCheck.Red)) {
             // A red click walks the hero to the scene end instead of an ordinary walk.
-            qq.MovementMouse.startMoveToSceneEnd(kMousePosition);
+            m_kPlayer.MovementMouse.startMoveToSceneEnd(kMousePosition);
         } else if(PixelCheck.compare(kColor, PixelCheck.White) || PixelCheck.compare(kColor, PixelCheck.Gray)) {
-            qq.MovementMouse.start(kMousePosition);
+            m_kPlayer.MovementMouse.start(kMousePosition);
         }
 
         yield return null;
@@ -108,10 +108,10 @@ public class Scene161 : MineScene {
     }
 
     private IEnumerator goLadderUp() {
-        yield return StartCoroutine(qq.MovementMouse.startHd(Defines.Scene161.LadderStartBottomRect.center));
+        yield return StartCoroutine(m_kPlayer.MovementMouse.startHd(Defines.Scene161.LadderStartBottomRect.center));
         
-        if(!Defines.Scene161.LadderStartBottomRect.Contains(qq.getHdPosition())) {
-            yield return StartCoroutine(qq.Movement.moveToHd(Defines.Scene161.LadderStartBottomRect.center));
+        if(!Defines.Scene161.LadderStartBottomRect.Contains(m_kPlayer.getHdPosition())) {
+            yield return StartCoroutine(m_kPlayer.Movement.moveToHd(Defines.Scene161.LadderStartBottomRect.center));
         }
 
         m_kLadder.IsActive = true;

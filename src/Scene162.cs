@@ -44,12 +44,12 @@ public class Scene162 : MineScene
 		}
 		else if(!ParserValues.getCondition("VisitedEndScene"))
 		{
-			qq.stopMovement();
+			m_kPlayer.stopMovement();
 			GameData.preventInteraction(true);
 			StartCoroutine(EnterRoom(1));
 		}
 		else	
-			StartCoroutine(qq.Movement.moveToHd(new Vector2(1800, 235)));
+			StartCoroutine(m_kPlayer.Movement.moveToHd(new Vector2(1800, 235)));
 		
 		// Set after the branch above so that only the first visit sees the reunion sequence.
 		ParserValues.addCityCondition("VisitedEndScene");
@@ -114,11 +114,11 @@ public class Scene162 : MineScene
 		// Started without yield so James walks at the same time as the player instead of after.
 		StartCoroutine( moveJamesToJerrod() );
 		
-		yield return StartCoroutine(qq.Movement.moveToHd(new Vector2(695, 235)));
+		yield return StartCoroutine(m_kPlayer.Movement.moveToHd(new Vector2(695, 235)));
 		
 		m_kGameManager.Sound.playMusic("22. Reunion with Brother", 0.4f, false);
 
-		qq.Animation.start("Hug", false);
+		m_kPlayer.Animation.start("Hug", false);
 		m_kJames.Animation.start("Hug", false);
 		
 		yield return new WaitForSeconds(5.5f);
@@ -129,7 +129,7 @@ public class Scene162 : MineScene
 	private IEnumerator moveJamesToJerrod()
 	{
 		yield return StartCoroutine(m_kJames.Movement.moveToHd(new Vector2(635, 235)));
-		StartCoroutine(m_kJames.Movement.lookAtPosition(qq.getPosition()));
+		StartCoroutine(m_kJames.Movement.lookAtPosition(m_kPlayer.getPosition()));
 	}
 	
     protected override void Update()
@@ -232,15 +232,15 @@ public class Scene162 : MineScene
 	{
 		GameData.preventInteraction(true);
 		
-		yield return StartCoroutine(qq.MovementMouse.startHd(new Vector2(805, 360)));
+		yield return StartCoroutine(m_kPlayer.MovementMouse.startHd(new Vector2(805, 360)));
 		
-		yield return StartCoroutine(qq.Movement.moveToHd(new Vector2(805, 367)));
+		yield return StartCoroutine(m_kPlayer.Movement.moveToHd(new Vector2(805, 367)));
 		
-		StartCoroutine(qq.Movement.lookAtPosition(Calculator.HdPixelToUnity(new Vector2(880, 460))));
+		StartCoroutine(m_kPlayer.Movement.lookAtPosition(Calculator.HdPixelToUnity(new Vector2(880, 460))));
 		
 		yield return new WaitForSeconds(0.45f);
 		
-		qq.Animation.start("ClimbThroughHole", true);
+		m_kPlayer.Animation.start("ClimbThroughHole", true);
 		
 		yield return new WaitForSeconds(0.6f);
 		
@@ -264,11 +264,11 @@ public class Scene162 : MineScene
 		int nWaitTime = 0;
 		
 		if (nEnterRoom == 1)
-			yield return StartCoroutine(qq.Movement.moveToHd(new Vector2(1565, 235)));
+			yield return StartCoroutine(m_kPlayer.Movement.moveToHd(new Vector2(1565, 235)));
 		else if(nEnterRoom == 2)
 			nWaitTime = 2;
 		else if(nEnterRoom == 3)
-			yield return StartCoroutine(qq.Movement.moveToHd(new Vector2(1053, 260)));
+			yield return StartCoroutine(m_kPlayer.Movement.moveToHd(new Vector2(1053, 260)));
 		else if(nEnterRoom == 4)
 			nWaitTime = 3;
 		else if(nEnterRoom == 5)
@@ -302,10 +302,10 @@ public class Scene162 : MineScene
 		GameData.preventInteraction(true);
 
 		
-		yield return StartCoroutine(qq.Movement.startLookAt(qq.getPosition() + Vector3.forward));
+		yield return StartCoroutine(m_kPlayer.Movement.startLookAt(m_kPlayer.getPosition() + Vector3.forward));
 
-		qq.Animation.start(Defines.Animations.Pick, true);				
-		qq.pick(true);
+		m_kPlayer.Animation.start(Defines.Animations.Pick, true);				
+		m_kPlayer.pick(true);
 		
 		yield return StartCoroutine(pickSound());
 		yield return StartCoroutine(pickSound());
@@ -339,8 +339,8 @@ public class Scene162 : MineScene
 			
 		}
 		
-		qq.Animation.startIdleAnimation(); 
-		qq.pick(false);
+		m_kPlayer.Animation.startIdleAnimation(); 
+		m_kPlayer.pick(false);
 		
 		GameData.preventInteraction(false);
 	}
