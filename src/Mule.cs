@@ -121,8 +121,8 @@ public class Mule : Animal
 
     public IEnumerator followJerrod()
     {
-        // The mule does not move until Gamestate returns to 0.
-        while((int)m_kGameManager.Gamestate != 0)
+        // The mule does not move until the game is running again.
+        while(m_kGameManager.Gamestate != GameState.Running)
         {
             yield return new WaitForEndOfFrame();
         }

@@ -199,8 +199,8 @@ public class Scene : MonoBehaviour
 	#region Gamestate
 	protected IEnumerator waitForGamestateRunning()
 	{
-		// Polls once per frame until the game state returns to 0.
-		while ((int)m_kGameManager.Gamestate != 0) {
+		// Polls once per frame until the game is running again.
+		while (m_kGameManager.Gamestate != GameState.Running) {
 			yield return new WaitForEndOfFrame();
 		}
 		yield return null;
