@@ -1281,8 +1281,7 @@ public static class Defines {
 			};
 		
 		/// <summary>
-		/// This is indexed by item ID, like Names. Its last entry is GoldId (48), so it holds 49
-		/// entries.
+		/// This is indexed by item ID, like Names, and holds as many entries (50).
 		/// </summary>
 		public static string[] VoicesPaths = {
 				"INVENTAR2", //KeyId
@@ -1338,8 +1337,8 @@ public static class Defines {
 			};
 		
 		/// <summary>
-		/// This is indexed by item ID, like Names. Several IDs share one texture. Its last entry is
-		/// GoldId (48).
+		/// This is indexed by item ID, like Names, and holds as many entries (50). Several IDs share
+		/// one texture.
 		/// </summary>
 		public static string[] Paths = 
 		{
