@@ -328,26 +328,26 @@ public class Jerrod : Character
         m_bIsSpawning = false;
     }
     /// <summary>
-    /// Four points at num tiles right, left, below and above the player, in pixels. Level 76 uses
-    /// 2, level 75 uses 1, others use 7; e.g. with num 2, x +/- 2 * TileWidth.
+    /// Four points some tiles right, left, below and above the player, in pixels. Level 76 uses
+    /// 2 tiles, level 75 uses 1, others use 7; e.g. with 2 tiles, x +/- 2 * TileWidth.
     /// </summary>
     public UnityEngine.Vector2[] GetMuleConversationPositions()
     {
         UnityEngine.Vector2 kResult = Calculator.UnityToPixel(getPosition());
-        UnityEngine.Vector2[] array = new UnityEngine.Vector2[4];
-        int num = 1;
+        UnityEngine.Vector2[] akPositions = new UnityEngine.Vector2[4];
+        int nTiles = 1;
         if (Application.loadedLevel == 76)
         {
-            num = 2;
+            nTiles = 2;
         }
         else if (Application.loadedLevel != 75)
         {
-            num = 7;
+            nTiles = 7;
         }
-        array[0] = new UnityEngine.Vector2(kResult.x + Defines.TileWidth * num, kResult.y);
-        array[1] = new UnityEngine.Vector2(kResult.x - Defines.TileWidth * num, kResult.y);
-        array[2] = new UnityEngine.Vector2(kResult.x, kResult.y + Defines.TileHeight * num);
-        array[3] = new UnityEngine.Vector2(kResult.x, kResult.y - Defines.TileHeight * num);
-        return array;
+        akPositions[0] = new UnityEngine.Vector2(kResult.x + Defines.TileWidth * nTiles, kResult.y);
+        akPositions[1] = new UnityEngine.Vector2(kResult.x - Defines.TileWidth * nTiles, kResult.y);
+        akPositions[2] = new UnityEngine.Vector2(kResult.x, kResult.y + Defines.TileHeight * nTiles);
+        akPositions[3] = new UnityEngine.Vector2(kResult.x, kResult.y - Defines.TileHeight * nTiles);
+        return akPositions;
     }
 }

@@ -48,12 +48,12 @@ public static class LayerNpcDictionary
 		}
 		// In German the first letter is upper-cased before the layer lookup, and the capitalized
 		// name is returned even when no entry is found.
-		string text2 = sName[0].ToString().ToUpper() + StringHelper.cutString(sName, 1, sName.Length);
-		if (m_asLayerDictionary.ContainsKey(text2))
+		string sCapitalizedName = sName[0].ToString().ToUpper() + StringHelper.cutString(sName, 1, sName.Length);
+		if (m_asLayerDictionary.ContainsKey(sCapitalizedName))
 		{
-			return m_asLayerDictionary[text2];
+			return m_asLayerDictionary[sCapitalizedName];
 		}
-		return text2;
+		return sCapitalizedName;
 	}
 	public static string translateNpc(string sName)
 	{
@@ -78,23 +78,23 @@ public static class LayerNpcDictionary
 	{
 		// Fields split on ';' or CRLF. Pairs from index 2 on, so the first two fields (a header)
 		// are skipped. A duplicate key throws from Add.
-		string[] array = System.Text.RegularExpressions.Regex.Split(kInput, ";|\r\n");
-		for (int i = 2; i < array.Length - 1; i += 2)
+		string[] asFields = System.Text.RegularExpressions.Regex.Split(kInput, ";|\r\n");
+		for (int i = 2; i < asFields.Length - 1; i += 2)
 		{
-			m_asLayerDictionary.Add(array[i], array[i + 1]);
+			m_asLayerDictionary.Add(asFields[i], asFields[i + 1]);
 		}
 	}
 	private static void parseNpc(string kInput)
 	{
-		string[] array = System.Text.RegularExpressions.Regex.Split(kInput, ";|\r\n");
+		string[] asFields = System.Text.RegularExpressions.Regex.Split(kInput, ";|\r\n");
 		// Triples key;English;German from index 3, so the first row of three is skipped.
-		for (int i = 3; i < array.Length - 2; i += 3)
+		for (int i = 3; i < asFields.Length - 2; i += 3)
 		{
-			m_asEnglishNpcDictionary.Add(array[i], array[i + 1]);
+			m_asEnglishNpcDictionary.Add(asFields[i], asFields[i + 1]);
 		}
-		for (int j = 3; j < array.Length - 2; j += 3)
+		for (int j = 3; j < asFields.Length - 2; j += 3)
 		{
-			m_asGermanNpcDictionary.Add(array[j], array[j + 2]);
+			m_asGermanNpcDictionary.Add(asFields[j], asFields[j + 2]);
 		}
 	}
 }

@@ -22,31 +22,25 @@ public class LoadingMenu : SubMenu
 
     private void initSaveSlots()
     {
-        string text = string.Empty;
-        text = Application.persistentDataPath;
-        text += "/Gold Rush! Anniversary/Saves/";
+        string sPath = Application.persistentDataPath + "/Gold Rush! Anniversary/Saves/";
         // File names that are not plain integers are skipped.
-        string[] files = System.IO.Directory.GetFiles(string.Empty + text, "*");
+        string[] asFiles = System.IO.Directory.GetFiles(sPath, "*");
         SaveGame saveGame = new SaveGame();
-        int num = 0;
-        UnityEngine.Debug.Log("Number of Save Files: " + files.Length);
-        string[] array = files;
-        for (int i = 0; i < array.Length; i++)
+        int nHighestNumber = 0;
+        UnityEngine.Debug.Log("Number of Save Files: " + asFiles.Length);
+        for (int i = 0; i < asFiles.Length; i++)
         {
-            string value = array[i];
-            string value2 = "/";
-            int num2 = value.LastIndexOf(value2);
-            string text2 = value.Substring(num2 + 1);
-            UnityEngine.Debug.Log("Number_FileName: " + text2);
-            int num3;
-            if (int.TryParse(text2, out num3) && num3 > num)
+            string sFileName = asFiles[i].Substring(asFiles[i].LastIndexOf("/") + 1);
+            UnityEngine.Debug.Log("Number_FileName: " + sFileName);
+            int nNumber;
+            if (int.TryParse(sFileName, out nNumber) && nNumber > nHighestNumber)
             {
-                num = num3;
+                nHighestNumber = nNumber;
             }
         }
         // One entry for each number from 0 up to the highest file number, with gaps shown empty;
         // e.g. files 0 and 3 give four rows.
-        for (int j = 0; j <= num; j++)
+        for (int j = 0; j <= nHighestNumber; j++)
         {
             string sFileName = j.ToString();
             SaveData saveData = null;
@@ -66,20 +60,20 @@ public class LoadingMenu : SubMenu
     public override void draw()
     {
         base.draw();
-        string[] array = new string[6];
+        string[] asSlots = new string[6];
         // Rows past the end of the list are filled empty.
         for (int i = this.m_nStartIndex; i < 6 + this.m_nStartIndex; i++)
         {
             if (i < this.m_asSaveGames.Count)
             {
-                array[i - this.m_nStartIndex] = this.m_asSaveGames[i];
+                asSlots[i - this.m_nStartIndex] = this.m_asSaveGames[i];
             }
             else
             {
-                array[i - this.m_nStartIndex] = Text.Empty();
+                asSlots[i - this.m_nStartIndex] = Text.Empty();
             }
         }
-        this.m_nSelectedSlot = this.drawSlots(array, this.m_nSelectedSlot);
+        this.m_nSelectedSlot = this.drawSlots(asSlots, this.m_nSelectedSlot);
         if (this.drawPreviousSlotButton())
         {
             this.m_nStartIndex = ((this.m_nStartIndex > 0) ? (this.m_nStartIndex - 1) : 0);
