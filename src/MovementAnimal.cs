@@ -85,7 +85,8 @@ public class MovementAnimal : MovementCharacter {
             return;
         }
 
-        // Already at the target means it has nothing to turn towards; it only unlocks its tiles and unpauses.
+        // Already at the target means it has nothing to turn towards; it only unlocks its tiles
+        // and unpauses.
         if (m_kTransform.position != m_kTargetPosition) {
 			if (!m_kCharacter.IsTalking) {
 				StartCoroutine(startLookAt(m_kTargetPosition));
