@@ -64,6 +64,7 @@ public class Sound : MonoBehaviour
 
             if (!m_akSource[i].isPlaying && m_kGameManager.Gamestate == GameState.Running)
             {
+                Destroy(m_akSource[i]);
                 m_akSource.RemoveAt(i);
                 m_akClips.RemoveAt(i);
                 i--;
@@ -161,13 +162,16 @@ public class Sound : MonoBehaviour
         m_akSource.Add(addSource(null, bLoop, fVolume));
 
         string sFullPath = "Sound/SFX/" + sName;
-        // A failed load still adds a source and a null clip; Update skips those entries.
+        // A failed load is taken out of both lists again.
         m_akClips.Add(load(sFullPath));
         int index = m_akSource.Count - 1;
 
         if (m_akClips[index] == null)
         {
             Debug.Log("NEW SFX File not found! " + sName);
+            Destroy(m_akSource[index]);
+            m_akSource.RemoveAt(index);
+            m_akClips.RemoveAt(index);
             return;
         }
 
@@ -257,25 +261,29 @@ public class Sound : MonoBehaviour
         // fTime must be above zero. With fTime 2 the volume moves by 0.5 per second and ends after
         // about 2 seconds.
         float fRate = 1.0f / fTimer;
-
+        // Kept by reference: Update may remove finished entries before it while fading.
+        AudioSource kSource = m_akSource[nSound];
 
         while (fLoweredTime <= 1.0f)
         {
             fLoweredTime += fRate * Time.deltaTime;
 
-            // Stops quietly if the list shrank while fading, for example after clear().
-            if (m_akSource == null || nSound >= m_akSource.Count || m_akSource[nSound] == null)
+            // Stops quietly if the source left the list while fading, for example after clear().
+            if (m_akSource == null || !m_akSource.Contains(kSource))
             {
                 yield break;
             }
 
-            m_akSource[nSound].volume = Mathf.Lerp(fStart, fEnd, fLoweredTime);
+            kSource.volume = Mathf.Lerp(fStart, fEnd, fLoweredTime);
             yield return null;
         }
         
-        // Both entries are removed by the indexes found when the fade began.
-        m_akSource.RemoveAt(nSound);
-        m_akClips.RemoveAt(nClip);
+        // Both entries are removed by the indexes found when the fade began, less the entries that
+        // Update removed before them in the meantime (it removes sources and clips in pairs).
+        int nShift = nSound - m_akSource.IndexOf(kSource);
+        Destroy(kSource);
+        m_akSource.RemoveAt(nSound - nShift);
+        m_akClips.RemoveAt(nClip - nShift);
 
         Debug.Log("End Fade Out");
     }
@@ -286,6 +294,7 @@ public class Sound : MonoBehaviour
         for (int i = 0; i < m_akSource.Count; ++i)
         {
             m_akSource[i].Stop();
+            Destroy(m_akSource[i]);
         }
 
         m_akSource.Clear();

@@ -163,6 +163,25 @@ public class EventsTimersSoundTests
         Assert.Contains(kMusic, playingClips());
     }
 
+    [Fact]
+    public void AFadeOutStopsItsSoundWhileAnotherEndsAndNoEndedSoundKeepsItsSource()
+    {
+        GameHost kHost = TestHost.newGame();
+        Sound kSound = Tools.findGameObject<GameManager>("GameManager").Sound;
+        List<AudioSource> akSources = (List<AudioSource>)typeof(Sound).GetField("m_akSource", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kSound);
+
+        // The bell's two-second clip ends and leaves the list while the coach fades out.
+        kSound.playSfx("Bell");
+        kSound.playSfx("Coach", true, 1f);
+        kSound.stop("Coach", 3f);
+        kHost.command("wait 5");
+
+        Assert.DoesNotContain(clip("Sound/SFX/Coach"), playingClips());
+        // Only the listed sources and the voice source stay on the sound object.
+        List<Component> akComponents = (List<Component>)typeof(GameObject).GetField("m_akComponents", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameObject.Find("Sound"));
+        Assert.Equal(akSources.Count + 1, akComponents.FindAll(kComponent => kComponent is AudioSource).Count);
+    }
+
     /// <summary>
     /// The clip the stand-in's Resources gives for that path (the same object Sound loads).
     /// </summary>
