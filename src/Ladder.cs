@@ -123,7 +123,7 @@ public class Ladder : ShiftObject
     }
     private void inputUp()
     {
-        if (m_eWalkDirection == WalkDirection.None)
+        if (m_eWalkDirection == WalkDirection.Up)
         {
             m_eWalkDirection = WalkDirection.None;
             m_kJerrod.Animation.stop();
@@ -144,7 +144,7 @@ public class Ladder : ShiftObject
         else
         {
             m_kJerrod.Animation.resume();
-            m_eWalkDirection = WalkDirection.Right;
+            m_eWalkDirection = WalkDirection.Down;
         }
     }
 }
