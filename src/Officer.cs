@@ -95,6 +95,9 @@ public class Officer : NPC
       yield break;
     }
 
+    // Set while leaving, so FixedUpdate starts no other movement and goToJerrod can cancel the
+    // walk back.
+    ParserValues.addCondition("LeavingScene");
     if(m_nWaypointIndex == 0)
     {
       StartCoroutine(moveOutOfScene());
@@ -150,6 +153,8 @@ public class Officer : NPC
       yield break;
     }
 
+    m_bStartGoToJerrod = false;
+
     // Calculate free tile
     Vector2 kScreenPoint = Calculator.UnityToPixel(m_kTransform.position);
 
@@ -162,8 +167,6 @@ public class Officer : NPC
       Debug.Log("GOTO: " + Calculator.ScreenToHd(kGoToPoint));
       yield return StartCoroutine(m_kMovement.moveTo(Calculator.PixelToUnity(kGoToPoint)));
     }
-
-    m_bStartGoToJerrod = false;
 
     ParserValues.addCondition("OfficerGoToJerrod", true);
     m_bMoveToJerrod    = true;
