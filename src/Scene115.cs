@@ -50,9 +50,9 @@ public class Scene115 : Scene
 		// The book is added to the inventory before any animation, so it is kept even if the giver
 		// is missing.
 		kItemHandler.addItem(Defines.Items.BibleId);
-		StartCoroutine(m_kJerrod.Movement.lookAtPosition(m_kBibleMan.getPosition()));
 
 		if (m_kBibleMan != null) {
+			StartCoroutine(m_kJerrod.Movement.lookAtPosition(m_kBibleMan.getPosition()));
 			StartCoroutine(m_kBibleMan.Animation.startOnceAndResume("BibleMan_GiveBook"));
 			yield return new WaitForSeconds(0.15f);
 			m_kBibleMan.giveBible();
