@@ -35,7 +35,9 @@ public class Scene148 : MineScene
         if (kTorchlight != null)
             Destroy(kTorchlight);
         
-        m_kLadder = (Ladder)new GameObject().AddComponent(typeof(Ladder));
+        // isSpawnPositionFixed may run before Awake and create the ladder first.
+        if (m_kLadder == null)
+            m_kLadder = (Ladder)new GameObject().AddComponent(typeof(Ladder));
         // Only a bottom stop rect is given and the last argument is false, unlike the downward
         // ladders in 149 and 152 that pass a top stop rect and true.
         m_kLadder.initialize(Defines.Scene148.LadderStartTopRect, Defines.Scene148.LadderStartBottomRect, new Rect(), Defines.Scene148.LadderStopBottomRect, false);
@@ -274,6 +276,8 @@ public class Scene148 : MineScene
         // A pink spawn arrives on the ladder coming down from above, so the ladder is active at
         // once.
         if (PixelCheck.compare(kSpawnColor, PixelCheck.Pink)) {
+            if (m_kLadder == null)
+                m_kLadder = (Ladder)new GameObject().AddComponent(typeof(Ladder));
             m_eFloor = Floor.Ladder;
             m_kLadder.IsActive = true;
             return true;
