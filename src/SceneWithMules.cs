@@ -57,6 +57,7 @@ public class SceneWithMules : Scene
     
     public virtual void Update ()
     {
+        base.Update();
         if (m_bLookBrand && Input.anyKeyDown)
         {
             m_bLookBrand = false;
